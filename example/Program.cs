@@ -3,8 +3,11 @@
  * mainMenu and reads commands, one a line, from standard input (see README.md).
  */
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 namespace Example
@@ -40,13 +43,34 @@ namespace Example
 		public static void Boot(string dataFolder, string serverUrl, int seed)
 		{
 			Host.Reset();
-			typeof(gameControler).TypeInitializer.Invoke(null, null);
+			resetGameState();
 			Directory.CreateDirectory(dataFolder);
 			Host.PersistentDataPath = Host.DataPath = Host.TemporaryCachePath = Path.GetFullPath(dataFolder);
 			AssetStorage.serverUrl = serverUrl ?? "file://" + Path.Combine(RepositoryFolder(), "stubs", "AssetServer");
 			UnityEngine.Random.seed = seed;
 			Levels.RegisterAll();
 			Host.LoadLevel("mainMenu");
+		}
+
+		static Dictionary<FieldInfo, object> initialState;
+
+		/* gameControler's statics as they were at the first boot (a type initializer runs only once). */
+		static void resetGameState()
+		{
+			FieldInfo[] fields = typeof(gameControler).GetFields(BindingFlags.Public | BindingFlags.Static);
+			if (initialState == null)
+			{
+				initialState = new Dictionary<FieldInfo, object>();
+				foreach (FieldInfo f in fields) initialState[f] = copy(f.GetValue(null));
+			}
+			foreach (FieldInfo f in fields) f.SetValue(null, copy(initialState[f]));
+		}
+
+		static object copy(object value)
+		{
+			if (value is Array) return ((Array)value).Clone();
+			if (value is IDictionary) return Activator.CreateInstance(value.GetType(), value);
+			return value;
 		}
 
 		static string RepositoryFolder()
@@ -70,7 +94,7 @@ namespace Example
 					if (!button.HasValue) return "no button " + line.Substring(6) + "\n";
 					Click(button.Value.center.x, button.Value.center.y);
 					break;
-				case "type": Host.TypeText(line.Trim().Length > 5 ? line.Trim().Substring(5) : string.Empty); Host.Frame(); break;
+				case "type": Host.TypeText(line.Trim().Length > 5 ? line.Trim().Substring(5) : string.Empty); Host.Frames(2); break;
 				case "drag":
 					Host.MouseDown(Num(w[1]), Num(w[2]));
 					Host.Frame();

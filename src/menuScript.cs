@@ -270,9 +270,9 @@ public class menuScript : MonoBehaviour {
 		readGameOptions();
 		readLanguageData(gameControler.language);
 		loadTeamDataFromXml("all");
-		checkAchievements();
-
 		achievementString = gameControler.languageData["achievementMain"];
+
+		checkAchievements();
 
 		if(!gameControler.showLogo)
 		{
@@ -1735,7 +1735,6 @@ public class menuScript : MonoBehaviour {
 			xmlSettings.OmitXmlDeclaration = true;
 		
 			XmlWriter xmlWriter = XmlWriter.Create(filePath,xmlSettings);
-			xmlWriter.WriteStartDocument();
 			
 			string text = "version=\"1.0\" encoding=\"utf-8\"";
 			
@@ -1880,6 +1879,7 @@ public class menuScript : MonoBehaviour {
 		{
 			teams[i] = newTeamList[teams.Length-i-1];
 		}
+		playerIsFirst = teams[0].playerAi == 0;
 	}
 
 	private void createRounds(int numberOfTeams)
@@ -1893,7 +1893,6 @@ public class menuScript : MonoBehaviour {
 			xmlSettings.OmitXmlDeclaration = true;
 			
 			XmlWriter xmlWriter = XmlWriter.Create(filePathRound,xmlSettings);
-			xmlWriter.WriteStartDocument();
 			
 			string text = "version=\"1.0\" encoding=\"utf-8\"";
 			
@@ -2217,7 +2216,6 @@ public class menuScript : MonoBehaviour {
 				i[leagueTypeHelp]++;
 			}
 
-			node.ParentNode.RemoveChild(node);
 		}
 		try
 		{
@@ -2228,7 +2226,6 @@ public class menuScript : MonoBehaviour {
 			xmlSettings.OmitXmlDeclaration = true;
 			
 			XmlWriter xmlWriter = XmlWriter.Create(filePath,xmlSettings);
-			xmlWriter.WriteStartDocument();
 			
 			string text = "version=\"1.0\" encoding=\"utf-8\"";
 			
@@ -2406,7 +2403,6 @@ public class menuScript : MonoBehaviour {
 					}
 				}
 			}
-			node.ParentNode.RemoveChild(node);
 		}
 
 		playerData[] leageUp2 = new playerData[3];
@@ -2564,42 +2560,42 @@ public class menuScript : MonoBehaviour {
 			messageString = gameControler.languageData["ligaRunter"];
 		}
 
-		play[1][leageDown1[0].number] = leageUp1[0];
-		if(leageUp1[0].playerAi == 0)
+		play[1][leageUp1[0].number] = leageDown1[0];
+		if(leageDown1[0].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
-		play[1][leageDown1[1].number] = leageUp1[1];
-		if(leageUp1[1].playerAi == 0)
+		play[1][leageUp1[1].number] = leageDown1[1];
+		if(leageDown1[1].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}		
-		play[1][leageDown1[2].number] = leageUp1[2];
-		if(leageUp1[2].playerAi == 0)
+		play[1][leageUp1[2].number] = leageDown1[2];
+		if(leageDown1[2].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
 		
-		play[2][leageUp1[0].number] = leageDown1[0];
-		if(leageDown1[0].playerAi == 0)
+		play[2][leageDown1[0].number] = leageUp1[0];
+		if(leageUp1[0].playerAi == 0)
 		{
 			activeLeague = 2;
 			messageString = gameControler.languageData["ligaRunter"];
 		}
-		play[2][leageUp1[1].number] = leageDown1[1];
-		if(leageDown1[1].playerAi == 0)
+		play[2][leageDown1[1].number] = leageUp1[1];
+		if(leageUp1[1].playerAi == 0)
 		{
 			activeLeague = 2;
 			messageString = gameControler.languageData["ligaRunter"];
 		}		
-		play[2][leageUp1[2].number] = leageDown1[2];
-		if(leageDown1[2].playerAi == 0)
+		play[2][leageDown1[2].number] = leageUp1[2];
+		if(leageUp1[2].playerAi == 0)
 		{
 			activeLeague = 2;
 			messageString = gameControler.languageData["ligaRunter"];
@@ -2614,7 +2610,6 @@ public class menuScript : MonoBehaviour {
 			xmlSettings.OmitXmlDeclaration = true;
 			
 			XmlWriter xmlWriter = XmlWriter.Create(filePath,xmlSettings);
-			xmlWriter.WriteStartDocument();
 			
 			string text = "version=\"1.0\" encoding=\"utf-8\"";
 			
@@ -2747,7 +2742,6 @@ public class menuScript : MonoBehaviour {
 			xmlSettings.OmitXmlDeclaration = true;
 			
 			XmlWriter xmlWriter = XmlWriter.Create(filePathGameOptions,xmlSettings);
-			xmlWriter.WriteStartDocument();
 			
 			string text = "version=\"1.0\" encoding=\"utf-8\"";
 			
@@ -2873,14 +2867,14 @@ public class menuScript : MonoBehaviour {
 	{
 		bool writeToXml = false;
 
-		if(!achievements["reachSecondLeague"] && activeLeague == 1)
+		if(!achievements["reachSecondLeague"] && activeLeague == 2)
 		{
 			achievements["reachSecondLeague"] = true;
 			writeToXml = true;
 			achievementString = achievementString + "\n- " + gameControler.languageData["achSecondLeague"];
 		}
 
-		if(!achievements["reachFirstLeague"] && activeLeague == 2)
+		if(!achievements["reachFirstLeague"] && activeLeague == 1)
 		{
 			achievements["reachFirstLeague"] = true;
 			writeToXml = true;

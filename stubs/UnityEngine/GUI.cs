@@ -56,7 +56,7 @@ namespace UnityEngine
 		static bool Record(string kind, Rect rect, string text)
 		{
 			Host.Gui.Add(new GuiItem { kind = kind, rect = rect, text = text ?? string.Empty });
-			return Host.TakeClick(rect);
+			return kind != "Box" && kind != "Label" && Host.TakeClick(rect);
 		}
 
 		public static bool Button(Rect position, string text) { return Record("Button", position, text); }
