@@ -108,7 +108,7 @@ namespace Example
 					Host.Frame();
 					break;
 				case "touch": Touch(line); break;
-				case "key": Host.KeyDown(Key(w[1])); Host.Frame(); Host.KeyUp(Key(w[1])); break;
+				case "key": Host.KeyDown(Key(w[1])); Host.Frame(); Host.KeyUp(Key(w[1])); Host.Frame(); break;
 				case "hold": Host.KeyDown(Key(w[1])); Host.Frames(Int(w[2])); Host.KeyUp(Key(w[1])); break;
 				case "show": return Screen();
 				default: return "? " + line + "\n";

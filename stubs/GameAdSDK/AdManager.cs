@@ -1,8 +1,9 @@
 /*
  * Stand-in for the in-game ad service SDK's static AdManager: it keeps the settings, holds the
- * registered ad spaces, initialises the auto-init ones at Start (each gets a blank placeholder ad),
- * restarts them all on request and draws a one-line-per-space debug view. No network, no
- * campaigns; the proxy and tweaking settings are accepted and not used.
+ * registered ad spaces, initialises the auto-init ones at Start (each downloads a blank placeholder
+ * ad), restarts them all on request, steps their downloads each update and draws a one-line-per-space
+ * debug view (after a camera renders, and while the toggle key has it shown). No network, no campaigns; the proxy, tweaking and
+ * scroll settings are accepted and not used.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -90,18 +91,23 @@ namespace GameAdSDK
 		}
 
 		/// <summary>
-		/// One label per ad space: name, initialised state, group id and, for a game space, its camera.
+		/// One label per ad space: its ad state, group id, for a game space its camera, and the
+		/// ProceedOnFinishDownload flag when set.
 		/// </summary>
 		public static void DrawDebug()
 		{
 			for( int i = 0; i < adSpaces.Count; i++ )
 			{
 				AdSpace adSpace = adSpaces[i];
-				string line = adSpace.Name + ( adSpace.Initialized ? " initialised" : " not initialised" ) + " group " + adSpace.GroupId;
+				string line = adSpace.Name + ( adSpace.Loading ? " loading" : string.Empty ) + " ads " + adSpace.AdsShown + " group " + adSpace.GroupId;
 				AdSpaceGame adSpaceGame = adSpace as AdSpaceGame;
 				if( adSpaceGame != null )
 				{
 					line += " camera " + ( adSpaceGame.AdCamera != null ? adSpaceGame.AdCamera.name : "none" );
+				}
+				if( adSpace.ProceedOnFinishDownload )
+				{
+					line += " proceedOnFinishDownload";
 				}
 				GUI.Label( new Rect( debugPosition.x, debugPosition.y + i * 20, 400, 20 ), line );
 			}

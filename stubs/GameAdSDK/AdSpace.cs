@@ -1,8 +1,10 @@
 /*
- * Stand-in for the ad service SDK's AdSpace: one place that shows ads. It keeps its settings,
- * registers with the AdManager, and on initialisation puts a blank placeholder ad ("placeholderAd")
- * on its surface and reports success to the given callback and to InitDoneCallback. A destroyed
- * space is unregistered and, if set, takes its ad off again.
+ * Stand-in for the ad service SDK's AdSpace: one place that shows ads. It keeps its settings and
+ * registers with the AdManager. Initialising (also restarting) downloads a blank placeholder ad
+ * ("placeholderAd"): with a valid manager the download takes 25 of the manager's updates, then the
+ * ad goes on the space's surface and success goes to the given callbacks and to InitDoneCallback;
+ * without a valid manager it fails at once. A destroyed space is unregistered and, if set, takes
+ * its ad off again.
  */
 using System;
 using UnityEngine;
@@ -21,10 +23,16 @@ namespace GameAdSDK
 			DEFAULT
 		}
 
+		private const int downloadFrames = 25;
+
 		protected GameObject gameObject;
+		private int loading;
+		private Action<bool> loadedCallback;
 
 		public string Name { get; private set; }
 		public bool Initialized { get; private set; }
+		internal bool Loading { get { return loading > 0; } }
+		internal int AdsShown { get; private set; }
 		public AdSpaceCategory Category { get; set; }
 		public bool Debugging { get; set; }
 		public uint GroupId { get; set; }
@@ -57,27 +65,53 @@ namespace GameAdSDK
 		/// </summary>
 		protected abstract void ShowAd( Texture2D ad );
 
+		/// <summary>
+		/// One step of a running download; the last one shows the ad and reports success.
+		/// </summary>
 		internal virtual void Update()
 		{
+			if( loading > 0 && --loading == 0 )
+			{
+				Texture2D ad = new Texture2D( 1, 1 );
+				ad.name = "placeholderAd";
+				ShowAd( ad );
+				Initialized = true;
+				AdsShown++;
+				if( AdManager.Verbose != AdManager.VerboseMode.NONE )
+				{
+					Debug.Log( "AdSpace " + Name + " initialised" );
+				}
+				Report( true );
+			}
 		}
 
+		/// <summary>
+		/// Starts the placeholder ad's download; the callback hears how it ended.
+		/// </summary>
 		public void Initialize( Action<bool> callback )
 		{
-			Texture2D ad = new Texture2D( 1, 1 );
-			ad.name = "placeholderAd";
-			ShowAd( ad );
-			Initialized = true;
-			if( AdManager.Verbose != AdManager.VerboseMode.NONE )
+			loadedCallback += callback;
+			if( AdManager.IsValid() )
 			{
-				Debug.Log( "AdSpace " + Name + " initialised" );
+				loading = downloadFrames;
 			}
+			else
+			{
+				Report( false );
+			}
+		}
+
+		private void Report( bool success )
+		{
+			Action<bool> callback = loadedCallback;
+			loadedCallback = null;
 			if( callback != null )
 			{
-				callback( true );
+				callback( success );
 			}
 			if( InitDoneCallback != null )
 			{
-				InitDoneCallback( true );
+				InitDoneCallback( success );
 			}
 		}
 

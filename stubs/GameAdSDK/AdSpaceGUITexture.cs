@@ -30,6 +30,7 @@ namespace GameAdSDK
 
 		internal override void Update()
 		{
+			base.Update();
 			GUITexture banner = gameObject.GetComponent<GUITexture>();
 			if( CheckClicking && Initialized && banner != null && banner.enabled && Input.GetMouseButtonDown( 0 ) && banner.HitTest( Input.mousePosition ) )
 			{

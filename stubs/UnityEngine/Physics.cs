@@ -125,7 +125,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity); }
 
-		/* The nearest enabled collider (triggers too) that the ray enters within maxDistance; one holding (or touching) the origin is not hit. */
+		/* The nearest enabled collider (triggers too) that the ray enters within maxDistance; one holding (or touching) the origin is not hit, nor one on layer 2 (Ignore Raycast). */
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
@@ -133,7 +133,7 @@ namespace UnityEngine
 			float best = Mathf.Infinity;
 			foreach (GameObject go in Host.AllObjects)
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy || go.layer == 2) continue;
 				foreach (Collider c in go.GetComponents<Collider>())
 				{
 					if (!c.enabled) continue;
