@@ -11,38 +11,10 @@ using GameAdSDK;
 using UnityEngine;
 using Xunit;
 
-public class AdTests : IDisposable
+public class AdTests : StartTests
 {
-	private const string toMatch = "wait 410\nclick 400 240\nwait 1\npress optionsButton\npress tutorialAus\npress quickGameButton\npress singlePlayerButton\npress OKbutton\npress OKbutton\npress OKbutton\npress pfeilLinks\npress OKbutton\nwait 300";
+	private const string toMatch = firstStart + "\npress optionsButton\npress tutorialAus\npress quickGameButton\npress singlePlayerButton\npress OKbutton\npress OKbutton\npress OKbutton\npress pfeilLinks\npress OKbutton\nwait 300";
 	private static readonly string[] spaces = { "adBoard1", "adBoard2", "adBoard3", "adBoard4", "guiAdBanner" };
-	private string dir = Path.Combine(Path.GetTempPath(), "ads-" + Guid.NewGuid().ToString("N"));
-
-	public AdTests()
-	{
-		Start.Boot(dir, null, 1);
-	}
-
-	public void Dispose()
-	{
-		Host.Reset();
-		Directory.Delete(dir, true);
-	}
-
-	// runs the command lines (every pressed button must be there) and returns the screen after them
-	private static string run(string commands)
-	{
-		foreach (string line in commands.Split('\n'))
-		{
-			Assert.DoesNotContain("no button", Start.Run(line));
-		}
-		return Start.Screen();
-	}
-
-	private static void until(Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames && !done(); i++) Host.Frame();
-		Assert.True(done());
-	}
 
 	// the debug view's line of an ad space in the last frame, or null
 	private static string view(string space)

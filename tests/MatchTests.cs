@@ -15,39 +15,10 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-public class MatchTests : IDisposable
+public class MatchTests : StartTests
 {
-	private const string firstStart = "wait 410\nclick 400 240\nwait 1";
 	private const string tutorialOff = "\npress optionsButton\npress tutorialAus";
 	private const string quickGame = "\npress quickGameButton\npress {0}\npress OKbutton\npress OKbutton\npress OKbutton\npress pfeilLinks\npress OKbutton";
-	private string dir = Path.Combine(Path.GetTempPath(), "match-" + Guid.NewGuid().ToString("N"));
-
-	public MatchTests()
-	{
-		Start.Boot(dir, null, 1);
-	}
-
-	public void Dispose()
-	{
-		Host.Reset();
-		Directory.Delete(dir, true);
-	}
-
-	// runs the command lines (every pressed button must be there) and returns the screen after them
-	private static string run(string commands)
-	{
-		foreach (string line in commands.Split('\n'))
-		{
-			Assert.DoesNotContain("no button", Start.Run(line));
-		}
-		return Start.Screen();
-	}
-
-	private static void until(Func<bool> done, int frames)
-	{
-		for (int i = 0; i < frames && !done(); i++) Host.Frame();
-		Assert.True(done());
-	}
 
 	// a 4-minute quick game in stadium A from the first start, run to the kick-off (tutorial off)
 	private static void match(bool onePlayer)

@@ -12,33 +12,10 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : StartTests
 {
-	private const string firstStart = "wait 410\nclick 400 240\nwait 1";
 	private const string laterStart = "wait 205\npress germanButton\nwait 201\nclick 400 240\nwait 1";
 	private const string continueCareer = "press backButton\npress championShipButton\npress Weiter";
-	private string dir = Path.Combine(Path.GetTempPath(), "menu-" + Guid.NewGuid().ToString("N"));
-
-	public MenuTests()
-	{
-		Start.Boot(dir, null, 1);
-	}
-
-	public void Dispose()
-	{
-		Host.Reset();
-		Directory.Delete(dir, true);
-	}
-
-	// runs the command lines (every pressed button must be there) and returns the screen after them
-	private string run(string commands)
-	{
-		foreach (string line in commands.Split('\n'))
-		{
-			Assert.DoesNotContain("no button", Start.Run(line));
-		}
-		return Start.Screen();
-	}
 
 	private static bool shows(string screen, string text)
 	{
