@@ -544,7 +544,7 @@ public class MatchTests : StartTests
 				Vector3 at = (Vector3)spot.GetValue(computer);
 				Assert.Equal(level < 4 ? 3.4f : 4.3f, distanceToBall(at), 2);
 				float z = at.z + (ball.position.z - at.z) / (ball.position.x - at.x) * ((goal ? -50 : -45) - at.x);
-				float lane = goal ? (level == 1 ? 0 : new float[] { 0, -9, 9 }.OrderBy(c => Mathf.Abs(c - z)).First()) : Mathf.Sign(z) * 24;
+				float lane = goal ? (level == 1 ? 0 : new float[] { 0, -9, 9 }.OrderBy(c => Mathf.Abs(c - z)).First()) : (z < 0 ? -24 : 24);
 				float spread = (goal ? atGoal : atSide)[level - 1] + 0.01f;
 				Assert.InRange(z - lane, -spread, spread);
 			}

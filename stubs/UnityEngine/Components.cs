@@ -12,8 +12,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public float depth;
 
-		public static Camera main { get { GameObject go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.camera; } }
-
 		/* Enabled cameras on active objects, in the order they render (by depth). */
 		public static Camera[] allCameras
 		{
@@ -61,14 +59,12 @@ namespace UnityEngine
 		Material[] materialsValue = new Material[0];
 
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
-		public bool isVisible { get { return visible; } }
 
 		public Material material
 		{
 			get { if (materialsValue.Length == 0) materialsValue = new Material[] { new Material(name) }; return materialsValue[0]; }
 			set { if (materialsValue.Length == 0) materialsValue = new Material[1]; materialsValue[0] = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] sharedMaterials { get { return materialsValue; } set { materialsValue = value; } }
 		public Material[] materials { get { return materialsValue; } set { materialsValue = value; } }
 	}
@@ -83,7 +79,6 @@ namespace UnityEngine
 		public Material(string name) { this.name = name; }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
@@ -157,7 +152,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Rewind(string name) { if (states.ContainsKey(name)) states[name].time = 0; }
-		public bool isPlaying { get { return playing != null; } }
 	}
 
 	public partial class AudioClip : Object { }
@@ -180,7 +174,6 @@ namespace UnityEngine
 	public static partial class AudioListener
 	{
 		public static bool pause;
-		public static float volume = 1f;
 	}
 
 	public partial class Rigidbody : Component { }

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
 		public Font font;
-		public bool wordWrap;
 		public GUIStyleState normal = new GUIStyleState();
 
 		public static GUIStyle none { get { return noneStyle; } }
@@ -49,7 +48,6 @@ namespace UnityEngine
 		public static GUISkin skin;
 		public static int depth;
 		public static Color backgroundColor = Color.white;
-		public static Color color = Color.white;
 
 		static string Name(Texture image) { return image == null ? string.Empty : image.name; }
 

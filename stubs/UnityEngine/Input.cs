@@ -33,7 +33,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseHeld && mouseHeldBefore; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && keysBefore.Contains(key); }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
@@ -94,17 +93,12 @@ namespace UnityEngine
 			Directory.CreateDirectory(Host.PersistentDataPath);
 			File.AppendAllText(Path.Combine(Host.PersistentDataPath, "Player.log"), message + Environment.NewLine);
 		}
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public static partial class QualitySettings
 	{
-		static int level = 5;
-		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
 		{
-			level = index;
 			Host.AddEvent("quality " + index);
 		}
 	}

@@ -139,13 +139,6 @@ namespace UnityEngine
 			foreach (GameObject go in Host.AllObjects) if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Host.AllObjects) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-			return list.ToArray();
-		}
 	}
 
 	public partial class Component : Object
@@ -202,8 +195,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.stack.Clear(); coroutines.Clear(); }
-
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -256,9 +247,7 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string path)
@@ -311,7 +300,6 @@ namespace UnityEngine
 		static float Divide(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)
