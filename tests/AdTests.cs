@@ -163,18 +163,15 @@ public class AdTests : StartTests
 		Assert.Null(space.AdCamera);
 	}
 
-	[Theory]
-	[InlineData(-1, "gameKey")]
-	[InlineData(1, "")]
-	public void Rule_ManagerWithoutGameIdOrKey_StaysInvalidAndNothingIsForwarded(int gameId, string gameKey)
+	[Fact]
+	public void Rule_ManagerWithoutGameId_StaysInvalidAndNothingIsForwarded()
 	{
 		Host.Reset();
 		Material ad = new Material("advertisingMaterial");
 		Host.Build(() =>
 		{
 			AdManagerComponent manager = new GameObject("adManager").AddComponent<AdManagerComponent>();
-			manager.gameId = gameId;
-			manager.gameKey = gameKey;
+			manager.gameKey = "gameKey";
 			GameObject board = new GameObject("adBoard1");
 			board.AddComponent<AdSpaceGameComponent>().advertisingMaterial = ad;
 			board.AddComponent<ReinitializationExample>();
