@@ -8,6 +8,9 @@ namespace Example
 {
 	public static partial class Levels
 	{
+		/* the menu's activeScreen as the scene saves it (a menuScript.menuScreens name), or null */
+		public static string screen;
+
 		static partial void buildMainMenu()
 		{
 			// loadingScreenScript keeps its object and then destroys only itself: use the kept object again
@@ -22,6 +25,7 @@ namespace Example
 			foreach (string part in new string[] { "shortsRight", "legRight" }) make(part, leg, Vector3.zero).AddComponent<MeshRenderer>();
 
 			menuScript menu = fill(make("menu", null, Vector3.zero).AddComponent<menuScript>());
+			if (screen != null) menu.activeScreen = (menuScript.menuScreens)System.Enum.Parse(typeof(menuScript.menuScreens), screen);
 			menu.xmlData = text("teamData");
 			menu.xmlRoundData = new TextAsset { name = "roundData" };
 			menu.xmlGameOptions = text("gameOptions");

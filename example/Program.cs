@@ -16,15 +16,16 @@ namespace Example
 	{
 		public static int Main(string[] args)
 		{
-			string data = "run", server = null;
+			string data = "run", server = null, screen = null;
 			int seed = 1;
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
 				if (args[i] == "--data") data = args[i + 1];
 				else if (args[i] == "--server") server = args[i + 1];
 				else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
+				else if (args[i] == "--screen") screen = args[i + 1];
 			}
-			Start.Boot(data, server, seed);
+			Start.Boot(data, server, seed, screen);
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{
@@ -39,9 +40,11 @@ namespace Example
 
 	public static partial class Start
 	{
-		/* Fresh engine and game state, the data folder, the stadium server, the random seed, then mainMenu. */
-		public static void Boot(string dataFolder, string serverUrl, int seed)
+		/* Fresh engine and game state, the data folder, the stadium server, the random seed, the menu's
+		 * first screen (null: the scene's default), then mainMenu. */
+		public static void Boot(string dataFolder, string serverUrl, int seed, string screen = null)
 		{
+			Levels.screen = screen;
 			Host.Reset();
 			resetGameState();
 			Directory.CreateDirectory(dataFolder);

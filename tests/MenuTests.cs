@@ -221,17 +221,13 @@ public class MenuTests : StartTests
 	[Fact]
 	public void Job7_QualityAndSoundScreens()
 	{
-		menuScript menu = GameObject.Find("menu").GetComponent<menuScript>();
-		run(firstStart);
-		menu.activeScreen = menuScript.menuScreens.qualitySettingsMenu;
+		Start.Boot(dir, null, 1, "qualitySettingsMenu");
 		Assert.Contains("quality 2", run("wait 1\npress Medium"));
-		Assert.Equal(menuScript.menuScreens.optionsMenu, menu.activeScreen);
-		menu.activeScreen = menuScript.menuScreens.soundMenu;
-		run("wait 1\npress Sound Aus");
-		Assert.False(gameControler.soundActive);
-		menu.activeScreen = menuScript.menuScreens.soundMenu;
-		run("wait 1\npress Sound An");
-		Assert.True(gameControler.soundActive);
+		Assert.Equal(menuScript.menuScreens.optionsMenu, GameObject.Find("menu").GetComponent<menuScript>().activeScreen);
+		Start.Boot(dir, null, 1, "soundMenu");
+		Assert.DoesNotContain("sound ", run("wait 1\npress Sound Aus\npress Erfolge"));
+		Start.Boot(dir, null, 1, "soundMenu");
+		Assert.Contains("sound buttonOkSound", run("wait 1\npress Sound An\npress Erfolge"));
 	}
 
 	[Fact]
