@@ -49,8 +49,6 @@ public class goalKeeperScript : MonoBehaviour {
 		startPosition = transform.position;
 		startrotation = transform.rotation;
 		
-		reactionTimer = reaction;
-		
 		if(isPlayer1){
 			playerLookAt = -50.34f;
 			if(gameControler.isOnePlayerGame){
@@ -69,6 +67,7 @@ public class goalKeeperScript : MonoBehaviour {
 		}
 		
 		setKIvalues ();
+		reactionTimer = reaction;
 	}
 	
 	// Update is called once per frame
@@ -89,7 +88,7 @@ public class goalKeeperScript : MonoBehaviour {
 			transform.position=startPosition;
 			transform.rotation =startrotation;
 		}
-		distanceToBall =Vector2.Distance(transform.position,gameBall.transform.position);
+		distanceToBall =Vector3.Distance(transform.position,gameBall.transform.position);
 	}
 
 	/**

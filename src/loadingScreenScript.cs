@@ -44,7 +44,7 @@ public class loadingScreenScript : MonoBehaviour {
 					loadingFinished = true;
 				}
 			}
-			timer += Time.time/1000;
+			timer += Time.deltaTime;
 			if (timer > 2 && loadingFinished) {
 				gameControler.score[0] =0;
 				gameControler.score[1] =0;

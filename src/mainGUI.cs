@@ -653,7 +653,7 @@ guiAdBanner.enabled = false;
 														if (GUI.Button (new Rect (Screen.width / 2 + 300 * guiScaleX, Screen.height / 2 + 50 * guiScaleY , 80  * guiScaleX, 80 * guiScaleY), okButton, GUIStyle.none)) {
 																seite = "seite2";
 														}
-														GUI.Box (new Rect (Screen.width / 2 - 350 * guiScaleX, Screen.height / 2 - 17 * guiScaleY , 168  * guiScaleX, 202 * guiScaleX), arrow , GUIStyle.none);
+														GUI.Box (new Rect (Screen.width / 2 - 350 * guiScaleX, Screen.height / 2 - 17 * guiScaleY , 168  * guiScaleX, 202 * guiScaleY), arrow , GUIStyle.none);
 														testException = true ; 
 										Time.timeScale = 0.0f ; 
 										activateShooting = true ; 
@@ -668,7 +668,7 @@ guiAdBanner.enabled = false;
 																seite = "seite3" ; 
 														}
 
-										GUI.Box (new Rect (Screen.width / 2 -323 * guiScaleX, Screen.height / 2 - 143 * guiScaleY , 280.6f  * guiScaleX, 167.5f * guiScaleX), arrow , GUIStyle.none);
+										GUI.Box (new Rect (Screen.width / 2 -323 * guiScaleX, Screen.height / 2 - 143 * guiScaleY , 280.6f  * guiScaleX, 167.5f * guiScaleY), arrow , GUIStyle.none);
 										testException = true ; 
 										Time.timeScale = 0.0f ; 
 										activateShooting = true ; 	
@@ -900,6 +900,7 @@ showMessage () ;
 		if (!isFirstHalf) 
 			gameControler.isfirsthalf = false ; 
 
+		bool tutorialModeChanged = tutorialMode != gameControler.tutorialMode ; 
 		tutorialMode = gameControler.tutorialMode ; 
 
 
@@ -991,12 +992,12 @@ print ( (int) Mathf.Round(19f*guiScaleX)-5) ;
 					
 					
 					//activate tutorial mode
-					if (tutorialMode) {
+					if (tutorialMode && tutorialModeChanged) {
 									activateShooting = false ; 
 								activateKeeper = true ; 
 								}
 								
-								if (!tutorialMode) {
+								if (!tutorialMode && tutorialModeChanged) {
 									activateKeeper =true ; 
 					activateShooting = true ; 
 

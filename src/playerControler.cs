@@ -485,7 +485,7 @@ public class playerControler : playerControllerAI
 
                 bool temp01 = (helpVector.x < penaltyBoxX && helpVector.x > -penaltyBoxX && helpVector.z < penaltyBoxZ && helpVector.z > -penaltyBoxZ &&
                                 (transform.position.x > penaltyBoxX || transform.position.x < -penaltyBoxX) &&
-                                (transform.position.z > penaltyBoxZ || helpVector.z < -penaltyBoxZ));
+                                (transform.position.z > penaltyBoxZ || transform.position.z < -penaltyBoxZ));
 
                 bool temp1 = (helpVector.x > penaltyBoxX || helpVector.x < -penaltyBoxX) && (helpVector.z > penaltyBoxZ || helpVector.z < -penaltyBoxZ) &&
                                 transform.position.x < penaltyBoxX &&

@@ -198,7 +198,7 @@ public class playerShoot : MonoBehaviour {
 
 		if (shootPowerAi < 120) {
 						shootWeakSound.Play ();
-				} else if (shootPowerAi > 120 && shootPowerAi < 180) {
+				} else if (shootPowerAi >= 120 && shootPowerAi < 180) {
 						shootMediumSound.Play ();
 				} else {
 						shootHardSound.Play ();
@@ -223,11 +223,11 @@ public class playerShoot : MonoBehaviour {
 		float spinX = gameBall.transform.position.x - transform.Find("playerCollider").transform.Find("spinPosition").transform.position.x;
 		float spinZ = gameBall.transform.position.z - transform.Find("playerCollider").transform.Find("spinPosition").transform.position.z;
 		gameBall.rigidbody.AddForce(calculatedForceInX, calculatedForceInY, calculatedForceInZ);
-		// Torque comes from the slider power and the player's turn angle. The ball's spin vector
+		// Torque comes from the shot power and the player's turn angle. The ball's spin vector
 		// is the offset of spinPosition from the ball, times 4.
-		gameBall.rigidbody.AddTorque(shootPower*calculatedShootForceZ/10, yRot*-2, shootPower*calculatedShootForceX/-10);
+		gameBall.rigidbody.AddTorque(shootPowerAi*calculatedShootForceZ/10, yRot*-2, shootPowerAi*calculatedShootForceX/-10);
 		gameBall.transform.GetComponent<ballControler>().spinForce = new Vector3(spinX * 4, 0, spinZ * 4);
-		gameBall.transform.GetComponent<ballControler>().spinPower = shootPower;
+		gameBall.transform.GetComponent<ballControler>().spinPower = shootPowerAi;
 
 		gameBall.transform.GetComponent<ballControler>().isFlying = true;
 		

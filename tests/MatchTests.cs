@@ -213,6 +213,7 @@ public class MatchTests : StartTests
 		Assert.Equal(2, gameControler.activePlayer);
 		until(() => ball.GetComponent<ballControler>().isFlying, 300);
 		Assert.InRange(distanceToBall(player(2).position), 3f, 5f);
+		Assert.NotEqual(0f, ball.GetComponent<ballControler>().spinPower);
 		Assert.Equal(1, gameControler.shotOnGoalIsAllowed);
 		Assert.Equal(2, gameControler.lasterPlayerWhoTouchedTheBall);
 	}
@@ -373,7 +374,9 @@ public class MatchTests : StartTests
 		Assert.Contains("\"halfTime\"", screen);
 		Assert.Contains("sound abpfiffSound", screen);
 		Assert.True(find("guiAdBanner").GetComponent<GUITexture>().enabled);
+		Assert.False(gui.activateKeeper);
 		run("press 2. Halbzeit");
+		Assert.True(gui.activateKeeper);
 		Assert.Equal(180f, find("stadion").eulerAngles.y, 1);
 		Assert.False(gameControler.gamePaused);
 		Assert.False(gameControler.isfirsthalf);
