@@ -48,12 +48,12 @@ public class ballControler : MonoBehaviour
 		if(otherObject.transform.tag=="playerCollider")
 		{
 			int playerNumber = otherObject.transform.parent.parent.parent.transform.GetComponent<playerControler>().playerNumber; // number of the player whose figure touched the ball
-			gameControler.lasterPlayerWhoTouchedTheBall = playerNumber;
+			gameControler.lastPlayerWhoTouchedTheBall = playerNumber;
 		}
 		if(otherObject.transform.tag=="goalKeeper")
 		{
 			bool keeperIsPlayer1 = otherObject.transform.parent.parent.parent.transform.GetComponent<goalKeeperScript>().isPlayer1; // keeper of player 1 or player 2
-			gameControler.lasterPlayerWhoTouchedTheBall = keeperIsPlayer1 ? 1 : 2;
+			gameControler.lastPlayerWhoTouchedTheBall = keeperIsPlayer1 ? 1 : 2;
 		}
 	}
 	void OnCollisionStay(Collision otherObject)	//called while the ball keeps touching something

@@ -31,8 +31,8 @@ public static class gameControler
 	public static bool gamePaused = true;
 	public static bool inKeeperControlMode = false; //true while keeper box is active
 	
-	public static int lasterPlayerWhoTouchedTheBall=0;	//in goal score check 
-	public static int lasterPlayerWhoMadeAGoal=0;
+	public static int lastPlayerWhoTouchedTheBall=0;	//in goal score check 
+	public static int lastPlayerWhoMadeAGoal=0;
 	public static bool hitOutCollider=false;		//ball is out = wont start the ballHasLanded()	function in ballControler.cs
 	
 	public static bool showLogo=true;	//on splashscreen
@@ -67,7 +67,7 @@ public static class gameControler
 	public static bool soundActive=true;	//buttons
 	public static bool defensePlayerGetsSet=true;	//buttons
 	public static bool offensePlayerGetsSet=true;	//buttons	
-	public static bool appleVerison=false;	//toggle in app (true = for iPhone)
+	public static bool appleVersion=false;	//toggle in app (true = for iPhone)
 	
 	public static bool freeVersion=true;
 

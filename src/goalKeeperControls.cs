@@ -79,7 +79,7 @@ public class goalKeeperControls : MonoBehaviour
 
 
     private GameObject floor;
-    private Vector3 kamerastartPosition;
+    private Vector3 kameraStartPosition;
     private Quaternion kameraStartRotation;
 
     public GameObject stadionCheck;
@@ -115,7 +115,7 @@ public class goalKeeperControls : MonoBehaviour
             maxDistance = 15;
         }
 
-        kamerastartPosition = keeperControlCamera.transform.position; //kamerastartposition is the position for the standing camera
+        kameraStartPosition = keeperControlCamera.transform.position; //kameraStartPosition is the position for the standing camera
         kameraStartRotation = keeperControlCamera.transform.rotation;		//rotation the players camera for control
 		
 		maxPosition=ball1.transform.position.y+1.5f;
@@ -221,7 +221,7 @@ public class goalKeeperControls : MonoBehaviour
                     //makes messages appear and it moves the camera so that it doesnt show the corner messages
                 {
                     keeperControlCamera.transform.rotation = kameraStartRotation;
-                    keeperControlCamera.transform.position = Vector3.Lerp(keeperControlCamera.transform.position, new Vector3(kamerastartPosition.x, kamerastartPosition.y, 0), Time.deltaTime * 10);
+                    keeperControlCamera.transform.position = Vector3.Lerp(keeperControlCamera.transform.position, new Vector3(kameraStartPosition.x, kameraStartPosition.y, 0), Time.deltaTime * 10);
                 }
 
 

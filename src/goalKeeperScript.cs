@@ -15,7 +15,7 @@ public class goalKeeperScript : MonoBehaviour {
 	float goalKeeperRandomOffset;
 	float goalKeeperSpeed;
 	float reactionTimer;
-	float goalKepperOffsetMin, goalKeeperOffsetMax;
+	float goalKeeperOffsetMin, goalKeeperOffsetMax;
 	public bool startTimer;
 	bool keeperInactive;
 	bool stopKeeper;
@@ -212,7 +212,7 @@ public class goalKeeperScript : MonoBehaviour {
 	}
 	
 	void GenerateRandomValues(){
-		goalKeeperRandomOffset =Random.Range(goalKepperOffsetMin,goalKeeperOffsetMax);
+		goalKeeperRandomOffset =Random.Range(goalKeeperOffsetMin,goalKeeperOffsetMax);
 		goalKeeperSpeed = Random.Range(goalKeeperSpeedMin,goalKeeperSpeedMax);
 		prevSpeed = goalKeeperSpeed;
 		reaction =Random.Range(goalKeeperReactionTimeMin,goalKeeperReactionTimeMax);

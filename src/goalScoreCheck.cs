@@ -14,7 +14,7 @@ public class goalScoreCheck : MonoBehaviour {
 		{
 			int scorer = (transform.position.x < 0) ? 2 : 1;
 			gameControler.score[scorer - 1]++;
-			gameControler.lasterPlayerWhoMadeAGoal = scorer;
+			gameControler.lastPlayerWhoMadeAGoal = scorer;
 			gameControler.messageString = "Tor";
 			gameControler.messageCounter = 10;
 			gameControler.playAnimation[scorer - 1] = true;

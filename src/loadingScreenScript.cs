@@ -37,7 +37,7 @@ public class loadingScreenScript : MonoBehaviour {
 					assetBundleName = "NONE";
 				}
 				if (assetBundleName != "NONE") {
-					AssetStorage.Instance.LoadingAssetFinished += OnAssetLoadingFinsihed;
+					AssetStorage.Instance.LoadingAssetFinished += OnAssetLoadingFinished;
 					StartCoroutine(AssetStorage.Instance.LoadAsset(assetBundleName));
 				} else {
 					//no bundle has been loaded; simply finish the loading
@@ -63,8 +63,8 @@ public class loadingScreenScript : MonoBehaviour {
 				gameControler.activePlayer =2;
 				gameControler.defensePlayer =2;
 				gameControler.hitOutCollider =false;
-				gameControler.lasterPlayerWhoTouchedTheBall =0;
-				gameControler.lasterPlayerWhoMadeAGoal =0;
+				gameControler.lastPlayerWhoTouchedTheBall =0;
+				gameControler.lastPlayerWhoMadeAGoal =0;
 				gameControler.shotOnGoalIsAllowed =0;
 				gameControler.renderGoals = true;
 				gameControler.humanKeeperEnabled=false;
@@ -75,7 +75,7 @@ public class loadingScreenScript : MonoBehaviour {
 		}
 	}
 	
-	private void OnAssetLoadingFinsihed(object sender, System.EventArgs e) {
+	private void OnAssetLoadingFinished(object sender, System.EventArgs e) {
 		loadingFinished = true;
 	}
 }

@@ -217,7 +217,7 @@ calculateDisplayTime() ;
 
 atmoSound.Play() ; 
 guiAdBanner.enabled = false;
-		if (gameControler.freeVersion && !gameControler.appleVerison)
+		if (gameControler.freeVersion && !gameControler.appleVersion)
 		{MoPubAndroid.createBanner ("YOUR_MOPUB_AD_UNIT_ID",MoPubAdPlacement.MOPUB_AD_PLACEMENT_BOTTOM);}
 		
 

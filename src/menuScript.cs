@@ -172,7 +172,7 @@ public class menuScript : MonoBehaviour {
 	{
 		galbeZoPlane.renderer.enabled = false;
 		gameControler.freeVersion = isFreeVersion;
-		gameControler.appleVerison = isAppleVersion;
+		gameControler.appleVersion = isAppleVersion;
 
 		if(!gameControler.planeCheck)
 		{
@@ -2405,17 +2405,17 @@ public class menuScript : MonoBehaviour {
 			}
 		}
 
-		playerData[] leageUp2 = new playerData[3];
-		playerData[] leageDown2 = new playerData[3];
-		playerData[] leageUp1 = new playerData[3];
-		playerData[] leageDown1 = new playerData[3];
+		playerData[] leagueUp2 = new playerData[3];
+		playerData[] leagueDown2 = new playerData[3];
+		playerData[] leagueUp1 = new playerData[3];
+		playerData[] leagueDown1 = new playerData[3];
 		
 		for(int i = 0; i < 3; i++)
 		{
-			leageUp2[i].score = 1000;
-			leageDown2[i].score = -1;
-			leageUp1[i].score = 1000;
-			leageDown1[i].score = -1;
+			leagueUp2[i].score = 1000;
+			leagueDown2[i].score = -1;
+			leagueUp1[i].score = 1000;
+			leagueDown1[i].score = -1;
 		}
 
 		for(int i = 0; i < 3; i++)
@@ -2427,78 +2427,78 @@ public class menuScript : MonoBehaviour {
 				switch(i)
 				{
 					case 0:
-						isSet = checkScoreForNewLeague(false,play[i][j],leageUp2[0]);
+						isSet = checkScoreForNewLeague(false,play[i][j],leagueUp2[0]);
 						if(isSet)
 						{
-							leageUp2[0] = play[i][j];
-							isSet = checkScoreForNewLeague(false,play[i][j],leageUp2[1]);
+							leagueUp2[0] = play[i][j];
+							isSet = checkScoreForNewLeague(false,play[i][j],leagueUp2[1]);
 							if(isSet)
 							{
-								leageUp2[0] = leageUp2[1];
-								leageUp2[1] = play[i][j];
-								isSet = checkScoreForNewLeague(false,play[i][j],leageUp2[2]);
+								leagueUp2[0] = leagueUp2[1];
+								leagueUp2[1] = play[i][j];
+								isSet = checkScoreForNewLeague(false,play[i][j],leagueUp2[2]);
 								if(isSet)
 								{
-									leageUp2[1] = leageUp2[2];
-									leageUp2[2] = play[i][j];
+									leagueUp2[1] = leagueUp2[2];
+									leagueUp2[2] = play[i][j];
 								}
 							}
 						} 
 					break;
 
 					case 1:
-						isSet = checkScoreForNewLeague(true,play[i][j],leageDown2[0]);
+						isSet = checkScoreForNewLeague(true,play[i][j],leagueDown2[0]);
 						if(isSet)
 						{
-							leageDown2[0] = play[i][j];
-							isSet = checkScoreForNewLeague(true,play[i][j],leageDown2[1]);
+							leagueDown2[0] = play[i][j];
+							isSet = checkScoreForNewLeague(true,play[i][j],leagueDown2[1]);
 							if(isSet)
 							{
-								leageDown2[0] = leageDown2[1];
-								leageDown2[1] = play[i][j];
-								isSet = checkScoreForNewLeague(true,play[i][j],leageDown2[2]);
+								leagueDown2[0] = leagueDown2[1];
+								leagueDown2[1] = play[i][j];
+								isSet = checkScoreForNewLeague(true,play[i][j],leagueDown2[2]);
 								if(isSet)
 								{
-									leageDown2[1] = leageDown2[2];
-									leageDown2[2] = play[i][j];
+									leagueDown2[1] = leagueDown2[2];
+									leagueDown2[2] = play[i][j];
 								}
 							}
 						} 
 
-						isSet = checkScoreForNewLeague(false,play[i][j],leageUp1[0]);
+						isSet = checkScoreForNewLeague(false,play[i][j],leagueUp1[0]);
 						if(isSet)
 						{
-							leageUp1[0] = play[i][j];
-							isSet = checkScoreForNewLeague(false,play[i][j],leageUp1[1]);
+							leagueUp1[0] = play[i][j];
+							isSet = checkScoreForNewLeague(false,play[i][j],leagueUp1[1]);
 							if(isSet)
 							{
-								leageUp1[0] = leageUp1[1];
-								leageUp1[1] = play[i][j];
-								isSet = checkScoreForNewLeague(false,play[i][j],leageUp1[2]);
+								leagueUp1[0] = leagueUp1[1];
+								leagueUp1[1] = play[i][j];
+								isSet = checkScoreForNewLeague(false,play[i][j],leagueUp1[2]);
 								if(isSet)
 								{
-									leageUp1[1] = leageUp1[2];
-									leageUp1[2] = play[i][j];
+									leagueUp1[1] = leagueUp1[2];
+									leagueUp1[2] = play[i][j];
 								}
 							}
 						} 
 					break;
 
 					case 2:
-						isSet = checkScoreForNewLeague(true,play[i][j],leageDown1[0]);
+						isSet = checkScoreForNewLeague(true,play[i][j],leagueDown1[0]);
 						if(isSet)
 						{
-							leageDown1[0] = play[i][j];
-							isSet = checkScoreForNewLeague(true,play[i][j],leageDown1[1]);
+							leagueDown1[0] = play[i][j];
+							isSet = checkScoreForNewLeague(true,play[i][j],leagueDown1[1]);
 							if(isSet)
 							{
-								leageDown1[0] = leageDown1[1];
-								leageDown1[1] = play[i][j];
-								isSet = checkScoreForNewLeague(true,play[i][j],leageDown1[2]);
+								leagueDown1[0] = leagueDown1[1];
+								leagueDown1[1] = play[i][j];
+								isSet = checkScoreForNewLeague(true,play[i][j],leagueDown1[2]);
 								if(isSet)
 								{
-									leageDown1[1] = leageDown1[2];
-									leageDown1[2] = play[i][j];
+									leagueDown1[1] = leagueDown1[2];
+									leagueDown1[2] = play[i][j];
 								}
 							}
 						} 
@@ -2519,83 +2519,83 @@ public class menuScript : MonoBehaviour {
 			writeGameOptionsToXml(gameControler.language,gameControler.volume);
 		}
 
-		play[0][leageUp2[0].number] = leageDown2[0];
-		if(leageDown2[0].playerAi == 0)
+		play[0][leagueUp2[0].number] = leagueDown2[0];
+		if(leagueDown2[0].playerAi == 0)
 		{
 			activeLeague = 0;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
-		play[0][leageUp2[1].number] = leageDown2[1];
-		if(leageDown2[1].playerAi == 0)
+		play[0][leagueUp2[1].number] = leagueDown2[1];
+		if(leagueDown2[1].playerAi == 0)
 		{
 			activeLeague = 0;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
-		play[0][leageUp2[2].number] = leageDown2[2];
-		if(leageDown2[2].playerAi == 0)
+		play[0][leagueUp2[2].number] = leagueDown2[2];
+		if(leagueDown2[2].playerAi == 0)
 		{
 			activeLeague = 0;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
 
-		play[1][leageDown2[0].number] = leageUp2[0];
-		if(leageUp2[0].playerAi == 0)
+		play[1][leagueDown2[0].number] = leagueUp2[0];
+		if(leagueUp2[0].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaRunter"];
 		}
-		play[1][leageDown2[1].number] = leageUp2[1];
-		if(leageUp2[1].playerAi == 0)
+		play[1][leagueDown2[1].number] = leagueUp2[1];
+		if(leagueUp2[1].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaRunter"];
 		}		
-		play[1][leageDown2[2].number] = leageUp2[2];
-		if(leageUp2[2].playerAi == 0)
+		play[1][leagueDown2[2].number] = leagueUp2[2];
+		if(leagueUp2[2].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaRunter"];
 		}
 
-		play[1][leageUp1[0].number] = leageDown1[0];
-		if(leageDown1[0].playerAi == 0)
+		play[1][leagueUp1[0].number] = leagueDown1[0];
+		if(leagueDown1[0].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
-		play[1][leageUp1[1].number] = leageDown1[1];
-		if(leageDown1[1].playerAi == 0)
+		play[1][leagueUp1[1].number] = leagueDown1[1];
+		if(leagueDown1[1].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}		
-		play[1][leageUp1[2].number] = leageDown1[2];
-		if(leageDown1[2].playerAi == 0)
+		play[1][leagueUp1[2].number] = leagueDown1[2];
+		if(leagueDown1[2].playerAi == 0)
 		{
 			activeLeague = 1;
 			messageString = gameControler.languageData["ligaHoch"];
 			particleEffect.SetActiveRecursively(true);
 		}
 		
-		play[2][leageDown1[0].number] = leageUp1[0];
-		if(leageUp1[0].playerAi == 0)
+		play[2][leagueDown1[0].number] = leagueUp1[0];
+		if(leagueUp1[0].playerAi == 0)
 		{
 			activeLeague = 2;
 			messageString = gameControler.languageData["ligaRunter"];
 		}
-		play[2][leageDown1[1].number] = leageUp1[1];
-		if(leageUp1[1].playerAi == 0)
+		play[2][leagueDown1[1].number] = leagueUp1[1];
+		if(leagueUp1[1].playerAi == 0)
 		{
 			activeLeague = 2;
 			messageString = gameControler.languageData["ligaRunter"];
 		}		
-		play[2][leageDown1[2].number] = leageUp1[2];
-		if(leageUp1[2].playerAi == 0)
+		play[2][leagueDown1[2].number] = leagueUp1[2];
+		if(leagueUp1[2].playerAi == 0)
 		{
 			activeLeague = 2;
 			messageString = gameControler.languageData["ligaRunter"];

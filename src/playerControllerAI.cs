@@ -414,7 +414,7 @@ public class playerControllerAI : playerDataBase {
 		
 		// These are distances from the spot to the box edges in z and to the x edge.
 		float differenceFromUpperBorder = penaltyBoxZ - transform.position.z;
-		float differenceFromBottomBoder = penaltyBoxZ + transform.position.z;
+		float differenceFromBottomBorder = penaltyBoxZ + transform.position.z;
 		float differenceFromNegLeftBorder = -transform.position.x - penaltyBoxX;
 		float differenceFromPosLeftBorder = transform.position.x - penaltyBoxX;
 		// z and x
@@ -429,18 +429,18 @@ public class playerControllerAI : playerDataBase {
 					if(playerIsOnLeftSide == true) {
 						if(transform.position.x < -penaltyBoxX) {
 							if(differenceFromNegLeftBorder < differenceFromUpperBorder &&
-							   differenceFromNegLeftBorder < differenceFromBottomBoder) {
+							   differenceFromNegLeftBorder < differenceFromBottomBorder) {
 								// Example: x = -30, z = 5 gives distances 2.5 (x edge), 12.5
 								// (upper) and 22.5 (lower). The x edge wins, and the spot moves
 								// 2.5 to x = -27.5.
 								transform.Translate(-(transform.position.x + penaltyBoxX), 0, 0, Space.World);
 							}
 							if(differenceFromUpperBorder < differenceFromNegLeftBorder &&
-							   differenceFromUpperBorder < differenceFromBottomBoder) {
+							   differenceFromUpperBorder < differenceFromBottomBorder) {
 								transform.Translate(0, 0, -(transform.position.z - penaltyBoxZ), Space.World);
 							}
-							if(differenceFromBottomBoder < differenceFromNegLeftBorder &&
-							   differenceFromBottomBoder < differenceFromUpperBorder) {
+							if(differenceFromBottomBorder < differenceFromNegLeftBorder &&
+							   differenceFromBottomBorder < differenceFromUpperBorder) {
 								transform.Translate(0, 0, -(transform.position.z + penaltyBoxZ), Space.World);
 							}
 						}
@@ -449,15 +449,15 @@ public class playerControllerAI : playerDataBase {
 					else {
 						if(transform.position.x > penaltyBoxX) {
 							if(differenceFromPosLeftBorder < differenceFromUpperBorder &&
-							   differenceFromPosLeftBorder < differenceFromBottomBoder) {
+							   differenceFromPosLeftBorder < differenceFromBottomBorder) {
 								transform.Translate(-(transform.position.x - penaltyBoxX), 0, 0, Space.World);
 							}
 							if(differenceFromUpperBorder < differenceFromPosLeftBorder &&
-							   differenceFromUpperBorder < differenceFromBottomBoder) {
+							   differenceFromUpperBorder < differenceFromBottomBorder) {
 								transform.Translate(0, 0, -(transform.position.z - penaltyBoxZ), Space.World);
 							}
-							if(differenceFromBottomBoder < differenceFromPosLeftBorder &&
-							   differenceFromBottomBoder < differenceFromUpperBorder) {
+							if(differenceFromBottomBorder < differenceFromPosLeftBorder &&
+							   differenceFromBottomBorder < differenceFromUpperBorder) {
 								transform.Translate(0, 0, -(transform.position.z + penaltyBoxZ), Space.World);
 							}
 						}

@@ -249,7 +249,7 @@ public class playerShoot : MonoBehaviour {
 		gameControler.animationTimer = transform.GetComponent<playerControler>().animationAsset.animation["Player_Animation01_Altaro"].clip.length;
 
 
-		gameControler.lasterPlayerWhoTouchedTheBall = playerNumber;
+		gameControler.lastPlayerWhoTouchedTheBall = playerNumber;
 		gameControler.offensePlayerIsSet = true;
 		gameControler.renderGoals = true;
 		// The computer player reads this counter to choose how it aims.

@@ -215,7 +215,7 @@ public class MatchTests : StartTests
 		Assert.InRange(distanceToBall(player(2).position), 3f, 5f);
 		Assert.NotEqual(0f, ball.GetComponent<ballControler>().spinPower);
 		Assert.Equal(1, gameControler.shotOnGoalIsAllowed);
-		Assert.Equal(2, gameControler.lasterPlayerWhoTouchedTheBall);
+		Assert.Equal(2, gameControler.lastPlayerWhoTouchedTheBall);
 	}
 
 	[Fact]
@@ -239,7 +239,7 @@ public class MatchTests : StartTests
 
 		// the defender's figure is solid: the ball that hits it records him
 		throwBall(player(1).position + new Vector3(3, -1.4f, 0), new Vector3(-5, 0, 0));
-		until(() => gameControler.lasterPlayerWhoTouchedTheBall == 1, 100);
+		until(() => gameControler.lastPlayerWhoTouchedTheBall == 1, 100);
 	}
 
 	[Fact]
@@ -519,7 +519,7 @@ public class MatchTests : StartTests
 		throwBall(new Vector3(-42, 1, -7), new Vector3(-15, 0, 0));
 		until(() => gameControler.score[1] == 1, 40);
 		Assert.Equal(0, gameControler.score[0]);
-		Assert.Equal(2, gameControler.lasterPlayerWhoMadeAGoal);
+		Assert.Equal(2, gameControler.lastPlayerWhoMadeAGoal);
 		Assert.Equal("Tor", gameControler.messageString);
 		Assert.Equal(0, gameControler.shotOnGoalIsAllowed);
 	}
