@@ -29,7 +29,7 @@ public class goalKeeperControls : MonoBehaviour
     private float GuiScaleX;
     private float GuiScaleY;
     private Vector3 dir;
-    private float bla;
+    private float displayedJumpAngle;
     public Quaternion rotation;
     private Touch touch;
     private string stringTest;
@@ -64,7 +64,7 @@ public class goalKeeperControls : MonoBehaviour
 
     private float maxPosition;
     private float minPosition;
-    private float tempBla;
+    private float jumpAngle;
     private float touchMoveZaxis;
 
     private Vector2 oldFinger1Position;
@@ -123,7 +123,7 @@ public class goalKeeperControls : MonoBehaviour
 		startPositionButton1=ball1.transform.position;	//spawning position of the buttons
 		startPositionButton2=ball2.transform.position;
 		
-		tempBla=0;
+		jumpAngle=0;
 		
 		touchesPositionDelta=new Vector2[3];	//new vector2 field with three entries
 		touchesPosition=new Vector2[3];
@@ -149,7 +149,7 @@ public class goalKeeperControls : MonoBehaviour
 
         keeperInactive = true;	//doesn't play the game
 
-        gameControler.humanKeeperEnabled = isCPU ? false : true;	//set humanKeeperEnabled means if it is a player or the ai
+        gameControler.humanKeeperEnabled = !isCPU;	//set humanKeeperEnabled means if it is a player or the ai
 
         keeperControlCamera.enabled = false;	//camera and buttons are disabled and get renabled when its the players turn (keeperinactive=false)
         moveButton.enabled = false;
@@ -195,19 +195,19 @@ public class goalKeeperControls : MonoBehaviour
 
 
             keeperCollider.transform.LookAt(new Vector3(-244, 0.5f, 0));   //the lower the 0.5f the shorter the player is when viewing
-            //from the neutral position (so he jumps lower) in the other hand tempBla in the function below nullen the x-rotation. so now, if we are at 85 or higher
+            //from the neutral position (so he jumps lower) in the other hand jumpAngle in the function below nullen the x-rotation. so now, if we are at 85 or higher
             // the top arm is moved backward. the most sidewards position is 70 so the bottom arm is moved 15 up. unitl the floor is reached. then the keeper turns 90deg with transform.LookAt
 
 
 
-            //tempBla is used for the jump. if it passes the edge values it will reset the values to these edges
-            if (tempBla > 85f)
+            //jumpAngle is used for the jump. if it passes the edge values it will reset the values to these edges
+            if (jumpAngle > 85f)
             {
-                tempBla = 85f;
+                jumpAngle = 85f;
             }
-            if (tempBla < -85f)
+            if (jumpAngle < -85f)
             {
-                tempBla = -85f;  //last position before turn
+                jumpAngle = -85f;  //last position before turn
             }
             //may you wonder why 85 and not 90? if he is straight up (90) and you go against the tunring-is-not-finished upknock, he breaks his arm with his own hangs
             //over and over. the value 85 shortens the arm and he only gets pushed to the oop of the goal
@@ -387,7 +387,7 @@ public class goalKeeperControls : MonoBehaviour
 
                 if (Input.touchCount == 2 && touchesPosition[1].x > Screen.width / 1.4f)	// < so only the 2nd finger thet is minimum two times from the screenend
                 {																				// to the left has control. difference of 1/3
-                    tempBla += touchesPositionDelta[1].y * rotateSpeed;
+                    jumpAngle += touchesPositionDelta[1].y * rotateSpeed;
                 }
             }
 
@@ -396,7 +396,7 @@ public class goalKeeperControls : MonoBehaviour
                 rotateButton.transform.position = Vector2.Lerp(rotateButton.transform.position,
                 new Vector2(rotateButton.transform.position.x, touchesPosition[0].y / Screen.height), Time.deltaTime * 10);
                 //makes the display button move with the touch in the same animation as the player		
-                tempBla += touchesPositionDelta[0].y * rotateSpeed; // adds up the deltaY to push the "tempBla" up or down (player jumps)
+                jumpAngle += touchesPositionDelta[0].y * rotateSpeed; // adds up the deltaY to push the "jumpAngle" up or down (player jumps)
             }
 
 
@@ -424,10 +424,10 @@ public class goalKeeperControls : MonoBehaviour
 
         if (Input.touchCount == 0)	// jump is reduced back to neutral
         {
-            tempBla = Mathf.Lerp(tempBla, 0, Time.deltaTime * 5);	//lerp from tempBla for the duration of the 1 frame
-            if (Mathf.Abs(tempBla) < 0.2f)
+            jumpAngle = Mathf.Lerp(jumpAngle, 0, Time.deltaTime * 5);	//lerp from jumpAngle for the duration of the 1 frame
+            if (Mathf.Abs(jumpAngle) < 0.2f)
             {
-                tempBla = 0;
+                jumpAngle = 0;
             }
             rotateButton.transform.position = Vector2.Lerp(rotateButton.transform.position,
             new Vector2(rotateButton.transform.position.x, 0.5f), Time.deltaTime * 5);
@@ -437,22 +437,22 @@ public class goalKeeperControls : MonoBehaviour
         if (Input.touchCount == 1 && touchesPosition[0].x < Screen.width / 1.4f)
         {
             touchesPosition[1] = new Vector2(350, 0);	//in going from 2 to 1 finger the old second touch is cleared
-            tempBla = Mathf.Lerp(tempBla, 0, Time.deltaTime * 5);	//and the keeper goes back to neutral
+            jumpAngle = Mathf.Lerp(jumpAngle, 0, Time.deltaTime * 5);	//and the keeper goes back to neutral
             rotateButton.transform.position = Vector2.Lerp(rotateButton.transform.position,
             new Vector2(rotateButton.transform.position.x, 0.5f), Time.deltaTime * 5);
         }
 
-        bla = tempBla;	//for display
-        if (tempBla > 85f)	//setting this to 90 explodes the model
+        displayedJumpAngle = jumpAngle;	//for display
+        if (jumpAngle > 85f)	//setting this to 90 explodes the model
         {
-            tempBla = 85f;
+            jumpAngle = 85f;
         }
-        if (tempBla < -85)
+        if (jumpAngle < -85)
         {
-            tempBla = -85f;
+            jumpAngle = -85f;
         }
 
-        keeperCollider.transform.Rotate(0, 0, tempBla, Space.Self);//up or down jump
+        keeperCollider.transform.Rotate(0, 0, jumpAngle, Space.Self);//up or down jump
         //relatively to the rotation formulas it changes the rotation for the box collider and the mesh with it
     }
 }
