@@ -690,7 +690,7 @@ public class menuScript : MonoBehaviour {
 				GUI.Label(new Rect(Screen.width * 0.5f + (-25 * guiScaleX),Screen.height * 0.5f - (20.4f*guiScaleY),210 * guiScaleX,60 * guiScaleY),gameControler.languageData["keeperStrength"],fontWithoutBackground);
 				GUI.Label(new Rect(Screen.width * 0.5f + (160 * guiScaleX),Screen.height * 0.5f - (20.4f*guiScaleX),351 * guiScaleX,60 * guiScaleY),teams[activeTeam].keeperAi.ToString(),fontWithoutBackground);
 
-				if (GUI.Button(new Rect(Screen.width*0.5f - (-(-2)*guiScaleX),Screen.height * 0.5f - (-45*guiScaleY),60 * guiScaleX,60 * guiScaleY),pfeilLinks,GUIStyle.none))
+				if (GUI.Button(new Rect(Screen.width*0.5f - (2*guiScaleX),Screen.height * 0.5f - (-45*guiScaleY),60 * guiScaleX,60 * guiScaleY),pfeilLinks,GUIStyle.none))
 				{
 					activeTeam--;
 
@@ -713,7 +713,7 @@ public class menuScript : MonoBehaviour {
 					}
 				}
 
-				if (GUI.Button(new Rect(Screen.width*0.5f - (-(247)*guiScaleX),Screen.height * 0.5f - (-45*guiScaleY),60 * guiScaleX,60 * guiScaleY),pfeilRechts,GUIStyle.none))
+				if (GUI.Button(new Rect(Screen.width*0.5f - (-247*guiScaleX),Screen.height * 0.5f - (-45*guiScaleY),60 * guiScaleX,60 * guiScaleY),pfeilRechts,GUIStyle.none))
 				{
 					activeTeam++;
 
@@ -1008,10 +1008,6 @@ public class menuScript : MonoBehaviour {
 			case menuScreens.carrierTrikotMenu:
 				GUI.Label(new Rect(410 * guiScaleX,(Screen.height*0.2f)-(60*guiScaleX),300 * guiScaleX,60 * guiScaleX),gameControler.languageData["createTrikot"],menuStyle);
 
-				float oldX = oldMousePosition.x;
-				
-				float yPositionChange = oldX - Input.mousePosition.x;
-				
 				dontShowBox = true;
 				GUI.Box(new Rect(0f,0f,0f,0f),"",backGroundBox);
 
@@ -1469,13 +1465,11 @@ public class menuScript : MonoBehaviour {
 	private Color[] setColor(string newColor)
 	{
 		Color[] newColors = new Color[4];
-		string[] allColors = new string[4];
-		allColors = newColor.Split('_');
+		string[] allColors = newColor.Split('_');
 
 		for(int i = 0; i < 4; i++)
 		{
-			string[] singleColor = new string[3];
-			singleColor = allColors[i].Split ('-');
+			string[] singleColor = allColors[i].Split ('-');
 
 			newColors[i].r = float.Parse(singleColor[0]);
 			newColors[i].g = float.Parse(singleColor[1]);
@@ -1645,7 +1639,7 @@ public class menuScript : MonoBehaviour {
 
 		XmlNodeList leagueNodeList2 = xmlDocument2.GetElementsByTagName(country);
 		playerData[][] play = new playerData[3][];
-		int[] i = new int[3];
+		int[] teamIndex = new int[3];
 		
 		foreach (XmlNode node in leagueNodeList2)
 		{
@@ -1669,57 +1663,57 @@ public class menuScript : MonoBehaviour {
 							XmlNodeList childList3 = node2.ChildNodes;
 							int leagueType = int.Parse (node2.Attributes["originLeague"].Value) -1;
 							
-							play[leagueType][i[leagueType]].originLeague = leagueType + 1;
+							play[leagueType][teamIndex[leagueType]].originLeague = leagueType + 1;
 							foreach(XmlNode xmlNode3 in childList3)
 							{
 								string innerText = xmlNode3.InnerText.Replace("\t", string.Empty);
 								
 								if(xmlNode3.Name == "number")
 								{
-									play[leagueType][i[leagueType]].number = int.Parse(innerText);
+									play[leagueType][teamIndex[leagueType]].number = int.Parse(innerText);
 								}
 								if(xmlNode3.Name == "teamName")
 								{
-									play[leagueType][i[leagueType]].teamName = innerText;
+									play[leagueType][teamIndex[leagueType]].teamName = innerText;
 								}
 								if(xmlNode3.Name == "playerAI")
 								{
-									play[leagueType][i[leagueType]].playerAi = int.Parse(innerText);
+									play[leagueType][teamIndex[leagueType]].playerAi = int.Parse(innerText);
 								}
 								if(xmlNode3.Name == "keeperAI")
 								{
-									play[leagueType][i[leagueType]].keeperAi = int.Parse(innerText);
+									play[leagueType][teamIndex[leagueType]].keeperAi = int.Parse(innerText);
 								}
 								if(xmlNode3.Name == "score")
 								{
-									play[leagueType][i[leagueType]].score= int.Parse(innerText);
+									play[leagueType][teamIndex[leagueType]].score= int.Parse(innerText);
 								}
 								if(xmlNode3.Name == "playerName")
 								{
-									play[leagueType][i[leagueType]].playerName = innerText;
+									play[leagueType][teamIndex[leagueType]].playerName = innerText;
 								}
 								if(xmlNode3.Name == "keeperName")
 								{
-									play[leagueType][i[leagueType]].keeperName = innerText;
+									play[leagueType][teamIndex[leagueType]].keeperName = innerText;
 								}
 								if(xmlNode3.Name == "goalsShot")
 								{
-									play[leagueType][i[leagueType]].goalsShot = int.Parse(innerText);
+									play[leagueType][teamIndex[leagueType]].goalsShot = int.Parse(innerText);
 								}
 								if(xmlNode3.Name == "goalsReceived")
 								{
-									play[leagueType][i[leagueType]].goalsReceived = int.Parse(innerText);
+									play[leagueType][teamIndex[leagueType]].goalsReceived = int.Parse(innerText);
 								}
 								if(xmlNode3.Name == "colorCode")
 								{
-									play[leagueType][i[leagueType]].colorCode = innerText;
+									play[leagueType][teamIndex[leagueType]].colorCode = innerText;
 								}
 								if(xmlNode3.Name == "token")
 								{
-									play[leagueType][i[leagueType]].token = innerText;
+									play[leagueType][teamIndex[leagueType]].token = innerText;
 								}
 							}
-							i[leagueType]++;
+							teamIndex[leagueType]++;
 						}
 					}
 				}
@@ -1843,9 +1837,8 @@ public class menuScript : MonoBehaviour {
 				if(newTeamList[i].score > newTeamList[i+1].score)
 				{
 					playerData temp = newTeamList[i];
-					playerData temp2 = newTeamList[i+1];
 					
-					newTeamList[i] = temp2;
+					newTeamList[i] = newTeamList[i+1];
 					newTeamList[i+1] = temp;
 					swap = true;
 				}
@@ -1855,8 +1848,7 @@ public class menuScript : MonoBehaviour {
 					if((newTeamList[i].goalsShot - newTeamList[i].goalsReceived) > (newTeamList[i+1].goalsShot - newTeamList[i+1].goalsReceived))
 					{
 						playerData temp = newTeamList[i];
-						playerData temp2 = newTeamList[i+1];				
-						newTeamList[i] = temp2;
+						newTeamList[i] = newTeamList[i+1];
 						newTeamList[i+1] = temp;
 						swap = true;
 					}
@@ -1864,9 +1856,8 @@ public class menuScript : MonoBehaviour {
 					if((newTeamList[i].goalsShot - newTeamList[i].goalsReceived) == (newTeamList[i+1].goalsShot - newTeamList[i+1].goalsReceived) && newTeamList[i].goalsShot > newTeamList[i+1].goalsShot)
 					{
 						playerData temp = newTeamList[i];
-						playerData temp2 = newTeamList[i+1];
 						
-						newTeamList[i] = temp2;
+						newTeamList[i] = newTeamList[i+1];
 						newTeamList[i+1] = temp;
 
 						swap = true;
@@ -2135,7 +2126,7 @@ public class menuScript : MonoBehaviour {
 
 		XmlNodeList leagueNodeList2 = xmlDocument.GetElementsByTagName("league");
 		playerData[][] play = new playerData[3][];
-		int[] i = new int[3];
+		int[] teamIndex = new int[3];
 		
 		foreach (XmlNode node in leagueNodeList2)
 		{
@@ -2146,7 +2137,7 @@ public class menuScript : MonoBehaviour {
 			}
 		}
 
-		int counter = 0;
+		int playerLeague = 0;
 		
 		foreach (XmlNode node in leagueNodeList2)
 		{	
@@ -2155,14 +2146,14 @@ public class menuScript : MonoBehaviour {
 
 			if (node.Attributes["playerInLeague"].Value == "true")
 			{
-				counter = leagueTypeHelp;
+				playerLeague = leagueTypeHelp;
 			}
 			
 			foreach (XmlNode teamNode in playerXmlNodeList)
 			{
 				XmlNodeList playerChildList = teamNode.ChildNodes;
 				int leagueType = int.Parse (teamNode.Attributes["originLeague"].Value) -1;
-				play[leagueTypeHelp][i[leagueTypeHelp]].originLeague = leagueType + 1;
+				play[leagueTypeHelp][teamIndex[leagueTypeHelp]].originLeague = leagueType + 1;
 				
 				foreach(XmlNode xmlNode in playerChildList)
 				{
@@ -2170,50 +2161,50 @@ public class menuScript : MonoBehaviour {
 					
 					if(xmlNode.Name == "number")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].number = int.Parse(innerText);
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].number = int.Parse(innerText);
 					}
 					if(xmlNode.Name == "teamName")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].teamName = innerText;
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].teamName = innerText;
 					}
 					if(xmlNode.Name == "playerAI")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].playerAi = int.Parse(innerText);
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].playerAi = int.Parse(innerText);
 					}
 					if(xmlNode.Name == "keeperAI")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].keeperAi = int.Parse(innerText);
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].keeperAi = int.Parse(innerText);
 					}
 					if(xmlNode.Name == "score")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].score= int.Parse(innerText);
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].score= int.Parse(innerText);
 					}
 					if(xmlNode.Name == "playerName")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].playerName = innerText;
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].playerName = innerText;
 					}
 					if(xmlNode.Name == "keeperName")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].keeperName = innerText;
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].keeperName = innerText;
 					}
 					if(xmlNode.Name == "goalsShot")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].goalsShot = int.Parse(innerText);
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].goalsShot = int.Parse(innerText);
 					}
 					if(xmlNode.Name == "goalsReceived")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].goalsReceived = int.Parse(innerText);
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].goalsReceived = int.Parse(innerText);
 					}
 					if(xmlNode.Name == "colorCode")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].colorCode = innerText;
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].colorCode = innerText;
 					}
 					if(xmlNode.Name == "token")
 					{
-						play[leagueTypeHelp][i[leagueTypeHelp]].token = innerText;
+						play[leagueTypeHelp][teamIndex[leagueTypeHelp]].token = innerText;
 					}
 				}
-				i[leagueTypeHelp]++;
+				teamIndex[leagueTypeHelp]++;
 			}
 
 		}
@@ -2241,7 +2232,7 @@ public class menuScript : MonoBehaviour {
 				xmlWriter.WriteAttributeString("type",(x+1).ToString());
 				
 				int z = 0;
-				if(x == counter)
+				if(x == playerLeague)
 				{
 					xmlWriter.WriteAttributeString("playerInLeague","true");
 					z = 1;
@@ -2270,7 +2261,7 @@ public class menuScript : MonoBehaviour {
 					xmlWriter.WriteElementString("playerAI",play[x][y].playerAi.ToString());
 					xmlWriter.WriteElementString("keeperAI",play[x][y].keeperAi.ToString());
 
-					if(x == counter)
+					if(x == playerLeague)
 					{
 						play[x][y].score += newPlayerScores[play[x][y].number];
 					}else
@@ -2282,7 +2273,7 @@ public class menuScript : MonoBehaviour {
 					xmlWriter.WriteElementString("playerName",play[x][y].playerName);
 					xmlWriter.WriteElementString("keeperName",play[x][y].keeperName);
 
-					if(x == counter)
+					if(x == playerLeague)
 					{
 						play[x][y].goalsShot += newPlayerGoalsShot[play[x][y].number];
 						play[x][y].goalsReceived += newPlayerGoalsReceived[play[x][y].number];
@@ -2507,7 +2498,7 @@ public class menuScript : MonoBehaviour {
 			}
 		}
 
-		messageString = messageString = gameControler.languageData["gleicheLiga"];
+		messageString = gameControler.languageData["gleicheLiga"];
 
 		if(activeLeague == 0 && playerIsFirst && !achievements["reachTitle"])
 		{
@@ -2909,24 +2900,24 @@ public class menuScript : MonoBehaviour {
 	{
 		if(achievementCounter > 0f)
 		{
-			float friendAppear = 0f;
+			float startHeight = 0f;
 				
 			if(achievementCounter > 8f)
 			{
-				friendAppear = (10f - achievementCounter)*50f;
+				startHeight = (10f - achievementCounter)*50f;
 			}
 			else if(achievementCounter > 2f)
 			{
-				friendAppear = 100f;
+				startHeight = 100f;
 			}
 			else
 			{
-				friendAppear = achievementCounter * 50f;
+				startHeight = achievementCounter * 50f;
 			}
 				
 			achievementCounter -= Time.deltaTime;
 			
-			GUI.Box(new Rect(Screen.width/2 - (375f*guiScaleX),Screen.height-(friendAppear*guiScaleY),750f*guiScaleX,100f*guiScaleY),achievementString,menuStyle);
+			GUI.Box(new Rect(Screen.width/2 - (375f*guiScaleX),Screen.height-(startHeight*guiScaleY),750f*guiScaleX,100f*guiScaleY),achievementString,menuStyle);
 		}
 		else
 		{
@@ -2936,25 +2927,25 @@ public class menuScript : MonoBehaviour {
 
 	private string saveColorCode(ref Color[] playerColor)
 	{
-		string loadColor = string.Empty;
-		string newLoaderColor = string.Empty;
+		string colorCode = string.Empty;
+		string channelValue = string.Empty;
 
 		for(int i = 0; i < 4;i++)
 		{
-			newLoaderColor = playerColor[i].r.ToString();
-			loadColor += (newLoaderColor.Length > 5 ? newLoaderColor.Substring(0,5) + "-" : newLoaderColor.Substring(0,newLoaderColor.Length) + "-");
-			newLoaderColor = playerColor[i].g.ToString();
-			loadColor += (newLoaderColor.Length > 5 ? newLoaderColor.Substring(0,5) + "-" : newLoaderColor.Substring(0,newLoaderColor.Length) + "-");
-			newLoaderColor = playerColor[i].b.ToString();
-			loadColor += (newLoaderColor.Length > 5 ? newLoaderColor.Substring(0,5) + "-" : newLoaderColor.Substring(0,newLoaderColor.Length));
+			channelValue = playerColor[i].r.ToString();
+			colorCode += (channelValue.Length > 5 ? channelValue.Substring(0,5) + "-" : channelValue.Substring(0,channelValue.Length) + "-");
+			channelValue = playerColor[i].g.ToString();
+			colorCode += (channelValue.Length > 5 ? channelValue.Substring(0,5) + "-" : channelValue.Substring(0,channelValue.Length) + "-");
+			channelValue = playerColor[i].b.ToString();
+			colorCode += (channelValue.Length > 5 ? channelValue.Substring(0,5) + "-" : channelValue.Substring(0,channelValue.Length));
 			
 			if(i < 3)
 			{
-				loadColor += "_";
+				colorCode += "_";
 			}
 		}
 
-		return loadColor;
+		return colorCode;
 	}
 
 	// Update is called once per frame
