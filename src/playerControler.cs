@@ -21,7 +21,7 @@ public class playerControler : playerControllerAI
         playerCameraOffense = transform.Find("playerCameraOffense").camera;
         playerCameraDefense = transform.Find("playerCameraDefense").camera;
 
-        playerIsOnLeftSide = (playerNumber == 1) ? true : false;
+        playerIsOnLeftSide = (playerNumber == 1);
 
         if (playerNumber == 1)
         {
@@ -398,8 +398,8 @@ public class playerControler : playerControllerAI
     {
         if (isGrabbed == playerDataBase.grabState.move && oldMousePosition != Input.mousePosition)
         {
-            Vector3 helpVector = transform.position;
-            bool temp = false;
+            Vector3 positionBeforeMove = transform.position;
+            bool keptOutOfBox = false;
 
             transform.Translate((Input.mousePosition.x - oldMousePosition.x) * Time.deltaTime * (moveSpeed * 6.0f), 0, (Input.mousePosition.y - oldMousePosition.y) * Time.deltaTime * (moveSpeed * 8.0f));
 
@@ -447,7 +447,7 @@ public class playerControler : playerControllerAI
                                 {
                                     transform.Translate(0, 0, -(transform.position.z + penaltyBoxZ), Space.World);
                                 }
-                                temp = true;
+                                keptOutOfBox = true;
                             }
                         }
                         if (!playerIsOnLeftSide)
@@ -466,7 +466,7 @@ public class playerControler : playerControllerAI
                                 {
                                     transform.Translate(0, 0, -(transform.position.z + penaltyBoxZ), Space.World);
                                 }
-                                temp = true;
+                                keptOutOfBox = true;
                             }
                         }
                     }
@@ -475,25 +475,25 @@ public class playerControler : playerControllerAI
 
             float distance = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(gameBall.transform.position.x, gameBall.transform.position.z));  
 
-            if (distance < minDistanceFromBallDefense && !temp)
+            if (distance < minDistanceFromBallDefense && !keptOutOfBox)
             {
-                float tempDist = -(minDistanceFromBallDefense - distance);
-                transform.Translate(0, 0, tempDist);
+                float distanceCorrection = -(minDistanceFromBallDefense - distance);
+                transform.Translate(0, 0, distanceCorrection);
 
-                bool temp0 = ((transform.position.x < -penaltyBoxX || transform.position.x > penaltyBoxX) &&
+                bool endsInBox = ((transform.position.x < -penaltyBoxX || transform.position.x > penaltyBoxX) &&
                                 transform.position.z < penaltyBoxZ && transform.position.z > -penaltyBoxZ);
 
-                bool temp01 = (helpVector.x < penaltyBoxX && helpVector.x > -penaltyBoxX && helpVector.z < penaltyBoxZ && helpVector.z > -penaltyBoxZ &&
+                bool fromMiddleToCorner = (positionBeforeMove.x < penaltyBoxX && positionBeforeMove.x > -penaltyBoxX && positionBeforeMove.z < penaltyBoxZ && positionBeforeMove.z > -penaltyBoxZ &&
                                 (transform.position.x > penaltyBoxX || transform.position.x < -penaltyBoxX) &&
                                 (transform.position.z > penaltyBoxZ || transform.position.z < -penaltyBoxZ));
 
-                bool temp1 = (helpVector.x > penaltyBoxX || helpVector.x < -penaltyBoxX) && (helpVector.z > penaltyBoxZ || helpVector.z < -penaltyBoxZ) &&
+                bool fromCornerToMiddle = (positionBeforeMove.x > penaltyBoxX || positionBeforeMove.x < -penaltyBoxX) && (positionBeforeMove.z > penaltyBoxZ || positionBeforeMove.z < -penaltyBoxZ) &&
                                 transform.position.x < penaltyBoxX &&
-                                transform.position.x > -penaltyBoxX && transform.position.z < penaltyBoxZ && helpVector.z > -penaltyBoxZ;
+                                transform.position.x > -penaltyBoxX && transform.position.z < penaltyBoxZ && positionBeforeMove.z > -penaltyBoxZ;
 
-                bool temp2 = (helpVector.x == penaltyBoxX || helpVector.x == -penaltyBoxX || helpVector.z == penaltyBoxZ || helpVector.z == -penaltyBoxZ);
+                bool startedOnBoxLine = (positionBeforeMove.x == penaltyBoxX || positionBeforeMove.x == -penaltyBoxX || positionBeforeMove.z == penaltyBoxZ || positionBeforeMove.z == -penaltyBoxZ);
 
-                if (temp0 || temp01 || temp1 || temp2)
+                if (endsInBox || fromMiddleToCorner || fromCornerToMiddle || startedOnBoxLine)
                 {
                     mDistToPenaltyZ = penaltyBoxZ - transform.position.z;
                     pDistToPenaltyZ = penaltyBoxZ + transform.position.z;
@@ -501,9 +501,9 @@ public class playerControler : playerControllerAI
                     pDistToPenaltyX = transform.position.x - penaltyBoxX;
                     if (playerIsOnLeftSide)
                     {
-                        if (transform.position.x < -penaltyBoxX || temp2)
+                        if (transform.position.x < -penaltyBoxX || startedOnBoxLine)
                         {
-                            transform.Translate(0, 0, -tempDist);
+                            transform.Translate(0, 0, -distanceCorrection);
                             if (nDistToPenaltyX < mDistToPenaltyZ && nDistToPenaltyX < pDistToPenaltyZ)
                             {
                                 transform.Translate(-(transform.position.x + penaltyBoxX), 0, 0, Space.World);
@@ -520,9 +520,9 @@ public class playerControler : playerControllerAI
                     }
                     if (!playerIsOnLeftSide)
                     {
-                        if (transform.position.x > penaltyBoxX || temp2)
+                        if (transform.position.x > penaltyBoxX || startedOnBoxLine)
                         {
-                            transform.Translate(0, 0, -tempDist);
+                            transform.Translate(0, 0, -distanceCorrection);
                             if(transform.position.z > -penaltyBoxZ && transform.position.z < penaltyBoxZ)
                             {
                                 transform.Translate(-(transform.position.x - penaltyBoxX), 0, 0, Space.World);

@@ -122,17 +122,17 @@ public class playerControllerAI : playerDataBase {
 
 		// corner positioning
 		if (gameControler.shotOnGoalIsAllowed > 0) {
-			Vector3 playerForward;
-			Vector3 lookRotPos = transform.position;
-			float xRotation;
-			float zRotation;
+			Vector3 aimPoint;
+			Vector3 startPosition = transform.position;
+			float aimX;
+			float aimZ;
 			// The aim point lies at the end opposite the player's own side: right-side players aim
 			// at -fieldLength, left-side players at +fieldLength.
 			if(playerIsOnLeftSide == false)
-				xRotation = -fieldLength;
+				aimX = -fieldLength;
 			else
-				xRotation = fieldLength;
-			zRotation = 0;
+				aimX = fieldLength;
+			aimZ = 0;
 			if(playerIsOnLeftSide == false) {
 				// ANGLE IN THE CORNER
 				if(gameBall.transform.position.x < -fieldLength + 10 &&
@@ -140,68 +140,68 @@ public class playerControllerAI : playerDataBase {
 					// In the corner case the aim moves 10 units back into the field (-45 becomes
 					// -35). The normal case pushes it 5 units beyond the end instead (-45 becomes
 					// -50).
-					xRotation += 10;
+					aimX += 10;
 				}
 				// NORMAL
 				else {
-					xRotation -= 5;
+					aimX -= 5;
 				}
 			} 
 			else { 
 				if(gameBall.transform.position.x > fieldLength - 10 &&
 				   (gameBall.transform.position.z > fieldWidth - 10 || gameBall.transform.position.z < -fieldWidth + 10)) {
-					xRotation -= 10;
+					aimX -= 10;
 				}
 				else {
-					xRotation += 5;
+					aimX += 5;
 				}
 			}
 			
 			// Lane centres in z: middle, -9 and +9.
-			float[] goalY = new float[3];
-			goalY[0] = 0;
-			goalY[1] = -9;
-			goalY[2] = 9;
+			float[] laneZ = new float[3];
+			laneZ[0] = 0;
+			laneZ[1] = -9;
+			laneZ[2] = 9;
 			
-			int randomGoalY = 0;
+			int lane = 0;
 			
 			// Level 1 takes any z in -4..4. Levels 3–5 pick a lane uniformly, with spreads of ±1,
 			// ±0.5 and 0. Any AiLevel outside 1–5 leaves z at 0 and the lane at 0.
 			switch(AiLevel) {
 			case 1:
-				zRotation = Random.Range(-4f, 4f);
+				aimZ = Random.Range(-4f, 4f);
 				break;
 			case 2:
 				// The int overload returns 0..14. Values 0–6 (7 of 15) pick the middle lane, 7–10
 				// pick -9, and 11–14 pick +9.
-				float randInt = Random.Range(0, 15);
-				if(randInt < 7) randomGoalY = 0;
-				if(randInt > 6 && randInt < 11) randomGoalY = 1;
-				if(randInt > 10) randomGoalY = 2;
-				zRotation = Random.Range(goalY[randomGoalY]-2, goalY[randomGoalY]+2);
+				int randInt = Random.Range(0, 15);
+				if(randInt < 7) lane = 0;
+				if(randInt > 6 && randInt < 11) lane = 1;
+				if(randInt > 10) lane = 2;
+				aimZ = Random.Range(laneZ[lane]-2, laneZ[lane]+2);
 				break;
 			case 3:
-				randomGoalY = Random.Range(0, 3);
-				zRotation = Random.Range(goalY[randomGoalY]-1, goalY[randomGoalY]+1);
+				lane = Random.Range(0, 3);
+				aimZ = Random.Range(laneZ[lane]-1, laneZ[lane]+1);
 				break;
 			case 4:
-				randomGoalY = Random.Range(0, 3);
-				zRotation = Random.Range(goalY[randomGoalY]-0.5f, goalY[randomGoalY]+0.5f);
+				lane = Random.Range(0, 3);
+				aimZ = Random.Range(laneZ[lane]-0.5f, laneZ[lane]+0.5f);
 				break;
 			case 5:
-				randomGoalY = Random.Range(0, 3);
+				lane = Random.Range(0, 3);
 				// Equal bounds make Range return that bound, so level 5 hits the lane centre
 				// exactly.
-				zRotation = Random.Range(goalY[randomGoalY], goalY[randomGoalY]);
+				aimZ = Random.Range(laneZ[lane], laneZ[lane]);
 				break;
 			}
 
-			playerForward = new Vector3(xRotation, transform.position.y, zRotation);
+			aimPoint = new Vector3(aimX, transform.position.y, aimZ);
 			// The player jumps onto the ball and faces the aim point, then steps back along local
 			// z. It ends 3.4 units (levels below 4) or 4.3 units behind the ball, on the line from
 			// the aim point through the ball.
 			transform.position = new Vector3(gameBall.transform.position.x, transform.position.y, gameBall.transform.position.z);
-			transform.LookAt(playerForward);
+			transform.LookAt(aimPoint);
 			
 			if(AiLevel < 4) {
 				transform.Translate(0, 0, -3.4f);}
@@ -229,16 +229,16 @@ public class playerControllerAI : playerDataBase {
 						// Levels 3–5 swap lanes here: lane 1 (-9) becomes lane 2 (+9), and lanes 0
 						// and 2 both become lane 1. Then they re-aim from the ball. Level 3 still
 						// applies the distance from the first ray.
-						if(randomGoalY == 1) {
-							randomGoalY = 2;}
+						if(lane == 1) {
+							lane = 2;}
 						else { 
-							randomGoalY = 1;
+							lane = 1;
 						}
-						zRotation = Random.Range(goalY[randomGoalY]-1, goalY[randomGoalY]+1);
+						aimZ = Random.Range(laneZ[lane]-1, laneZ[lane]+1);
 						
-						playerForward = new Vector3(xRotation, transform.position.y, zRotation);
+						aimPoint = new Vector3(aimX, transform.position.y, aimZ);
 						transform.position = new Vector3(gameBall.transform.position.x, transform.position.y, gameBall.transform.position.z);
-						transform.LookAt(playerForward);
+						transform.LookAt(aimPoint);
 
 						transform.Translate(0, 0, -3.4f);
 						
@@ -246,17 +246,17 @@ public class playerControllerAI : playerDataBase {
 						transform.Translate(0, 0, 0.5f - distance);
 						break;
 					case 4:
-						if(randomGoalY == 1) {
-							randomGoalY = 2;}
+						if(lane == 1) {
+							lane = 2;}
 						else { 
-							randomGoalY = 1;
+							lane = 1;
 						}
 
-						zRotation = Random.Range(goalY[randomGoalY]-0.5f, goalY[randomGoalY]+0.5f);
+						aimZ = Random.Range(laneZ[lane]-0.5f, laneZ[lane]+0.5f);
 						
-						playerForward = new Vector3(xRotation, transform.position.y, zRotation);
+						aimPoint = new Vector3(aimX, transform.position.y, aimZ);
 						transform.position = new Vector3(gameBall.transform.position.x, transform.position.y, gameBall.transform.position.z);
-						transform.LookAt(playerForward);
+						transform.LookAt(aimPoint);
 						
 						transform.Translate(0, 0, -4.3f);
 						
@@ -266,18 +266,18 @@ public class playerControllerAI : playerDataBase {
 						transform.Find("playerCollider").transform.localRotation = Quaternion.Euler(new Vector3(0f, Random.Range(-8, 8), 0f));
 						break;
 					case 5:
-						if(randomGoalY == 1) {
-							randomGoalY = 2;
+						if(lane == 1) {
+							lane = 2;
 							}
 						else { 
-							randomGoalY = 1;
+							lane = 1;
 						}
 						
-						zRotation = Random.Range(goalY[randomGoalY]-0.5f, goalY[randomGoalY]+0.5f);
+						aimZ = Random.Range(laneZ[lane]-0.5f, laneZ[lane]+0.5f);
 						
-						playerForward = new Vector3(xRotation, transform.position.y, zRotation);
+						aimPoint = new Vector3(aimX, transform.position.y, aimZ);
 						transform.position = new Vector3(gameBall.transform.position.x, transform.position.y, gameBall.transform.position.z);
-						transform.LookAt(playerForward);
+						transform.LookAt(aimPoint);
 						
 						transform.Translate(0, 0, -4.3f);
 						
@@ -290,57 +290,57 @@ public class playerControllerAI : playerDataBase {
 			// The computed spot is kept as the target, and the real position is restored before
 			// anything is rendered.
 			desiredPosition = transform.position;
-			transform.position = lookRotPos;
+			transform.position = startPosition;
 			
 			calculatedFinalPosition = true;
 			return;
 		}
 
 		// line positioning
-		Vector3 playerForward2;
+		Vector3 aimPoint2;
 		// Line positioning aims at a side edge z = ±fieldWidth at the far end. The spread grows
 		// with AiLevel, from ±0.75 to ±8. With fieldWidth 24, level 5 picks z in 16..32 or
 		// -32..-16.
-		Vector3 lookRotPos2 = transform.position;
-		float xRotation2;
-		float zRotation2 = 0;
+		Vector3 startPosition2 = transform.position;
+		float aimX2;
+		float aimZ2 = 0;
 		if(playerIsOnLeftSide == false)
-			xRotation2 = -fieldLength;
+			aimX2 = -fieldLength;
 		else
-			xRotation2 = fieldLength;
+			aimX2 = fieldLength;
  
 		float[] zPositions = new float[2];
 		zPositions[0] = fieldWidth;
 		zPositions[1] = -fieldWidth;
 		
-		int randomGoalY2 = 0;
+		int side = 0;
 		
 		switch(AiLevel) {
 		case 1:
-			randomGoalY2 = Random.Range(0, 2);
-			zRotation2 = Random.Range(zPositions[randomGoalY2] - 0.75f, zPositions[randomGoalY2] + 0.75f);
+			side = Random.Range(0, 2);
+			aimZ2 = Random.Range(zPositions[side] - 0.75f, zPositions[side] + 0.75f);
 			break;
 		case 2:
-			randomGoalY2 = Random.Range(0, 2);
-			zRotation2 = Random.Range(zPositions[randomGoalY2] - 2, zPositions[randomGoalY2] + 2);
+			side = Random.Range(0, 2);
+			aimZ2 = Random.Range(zPositions[side] - 2, zPositions[side] + 2);
 			break;
 		case 3:
-			randomGoalY2 = Random.Range(0, 2);
-			zRotation2 = Random.Range(zPositions[randomGoalY2] - 4, zPositions[randomGoalY2] + 4);
+			side = Random.Range(0, 2);
+			aimZ2 = Random.Range(zPositions[side] - 4, zPositions[side] + 4);
 			break;
 		case 4:
-			randomGoalY2 = Random.Range(0, 2);
-			zRotation2 = Random.Range(zPositions[randomGoalY2] - 6, zPositions[randomGoalY2] + 6);
+			side = Random.Range(0, 2);
+			aimZ2 = Random.Range(zPositions[side] - 6, zPositions[side] + 6);
 			break;
 		case 5:
-			randomGoalY2 = Random.Range(0, 2);
-			zRotation2 = Random.Range(zPositions[randomGoalY2] - 8, zPositions[randomGoalY2] + 8);
+			side = Random.Range(0, 2);
+			aimZ2 = Random.Range(zPositions[side] - 8, zPositions[side] + 8);
 			break;
 		}
 		
-		playerForward2 = new Vector3(xRotation2, transform.position.y, zRotation2);
+		aimPoint2 = new Vector3(aimX2, transform.position.y, aimZ2);
 		transform.position = new Vector3(gameBall.transform.position.x, transform.position.y, gameBall.transform.position.z);
-		transform.LookAt(playerForward2);
+		transform.LookAt(aimPoint2);
 		
 		if(AiLevel < 4) {
 			transform.Translate(0, 0, -3.4f);}
@@ -349,7 +349,7 @@ public class playerControllerAI : playerDataBase {
 		}
 		
 		desiredPosition = transform.position;
-		transform.position = lookRotPos2;
+		transform.position = startPosition2;
 		
 		calculatedFinalPosition = true;
 	}
@@ -363,16 +363,16 @@ public class playerControllerAI : playerDataBase {
 		// This is set on every recompute, before the spot is known.
 		gameControler.defensePlayerGetsSet = true;
 		
-		Vector3 lookRotPos = transform.position;
-		float xRotation;
+		Vector3 startPosition = transform.position;
+		float aimX;
 		if(playerIsOnLeftSide == false)
-			xRotation = fieldLength;
+			aimX = fieldLength;
 		else
-			xRotation = -fieldLength;
+			aimX = -fieldLength;
 		
-		Vector3 playerForward = new Vector3(xRotation, transform.position.y, 0);
+		Vector3 aimPoint = new Vector3(aimX, transform.position.y, 0);
 		transform.position = new Vector3(gameBall.transform.position.x, transform.position.y, gameBall.transform.position.z);
-		transform.LookAt(playerForward);
+		transform.LookAt(aimPoint);
 
 		transform.Translate(0, 0, 30);
 		
@@ -408,8 +408,7 @@ public class playerControllerAI : playerDataBase {
 		// When the spot is within minDistanceFromBallDefense of the ball, the shortfall is applied
 		// as a local -z step. For example, 10 - 7 gives a step of -3.
 		if(distance < minDistanceFromBallDefense) {
-			float value = -(minDistanceFromBallDefense - distance);
-			transform.Translate(0, 0, value);
+			transform.Translate(0, 0, -(minDistanceFromBallDefense - distance));
 		}
 		
 		// These are distances from the spot to the box edges in z and to the x edge.
@@ -467,7 +466,7 @@ public class playerControllerAI : playerDataBase {
 		}
 		
 		desiredPosition = transform.position;
-		transform.position = lookRotPos;
+		transform.position = startPosition;
 		
 		calculatedFinalPosition = true;
 
