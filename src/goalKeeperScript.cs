@@ -111,9 +111,6 @@ public class goalKeeperScript : MonoBehaviour {
 		if(reactionTimer <=0 && !keeperInactive){
 			
 			
-				float k = 41;
-				float l= 33;
-				
 				transform.position =Vector3.Lerp(transform.position,new Vector3(33,transform.position.y,gameBall.transform.position.z+goalKeeperRandomOffset),Time.deltaTime*goalKeeperSpeed);
 		
 			

@@ -934,7 +934,7 @@ print ( (int) Mathf.Round(19f*guiScaleX)-5) ;
 
 		}
 		else 
-		{	tutorialStyle.font = fonts[11] ; 
+		{	tutorialStyle.font = size32 ; 
 			interfaceStyle.font = size32 ; 
 			mainScoreGuiStyle.font = size32 ; 
 			gameTimeGuiStyle.font = size32 ; 

@@ -57,8 +57,8 @@ public class playerShoot : MonoBehaviour {
 		// rotateLeg overwrites both values every frame.
 		buttonPositionY = 10 + localHeight;
 		// GUI coordinates are laid out for an 800×480 screen and scaled to the actual size.
-		GuiScaleX = (float)Screen.width / 800.0f;
-		GuiScaleY = (float)Screen.height / 480.0f;
+		GuiScaleX = Screen.width / 800.0f;
+		GuiScaleY = Screen.height / 480.0f;
 		shootPower = 0;
 		powerTimer = 0.1f;
 		shootLineY = 60 + localHeight;
@@ -187,8 +187,8 @@ public class playerShoot : MonoBehaviour {
 		Handheld.Vibrate ();
 
 		// trigger for the goalkeeper to generate his random values
-		((goalkeeper).transform).GetComponent<goalKeeperScript> ().readyToGenerateRandomValues = true;
-		((goalkeeper).transform).GetComponent<goalKeeperScript> ().startTimer = true;
+		goalkeeper.GetComponent<goalKeeperScript> ().readyToGenerateRandomValues = true;
+		goalkeeper.GetComponent<goalKeeperScript> ().startTimer = true;
 
 		// shoot value set
 		float shootPowerAi = powerValue;
@@ -215,9 +215,9 @@ public class playerShoot : MonoBehaviour {
 		                                                     new Vector2(gameBall.transform.position.x, gameBall.transform.position.z));
 		// Lift falls with distance: with shootForceY 8, a distance of 2 gives 8 × power. Angles
 		// above 300 are first turned negative, so 352 becomes -8.
-		float calculatedForceInX = (float)shootPowerAi * calculatedShootForceX * shootForce;
-		float calculatedForceInY = (float)shootPowerAi * (2/distanceFromBall * shootForceY);
-		float calculatedForceInZ = (float)shootPowerAi * calculatedShootForceZ * shootForce;
+		float calculatedForceInX = shootPowerAi * calculatedShootForceX * shootForce;
+		float calculatedForceInY = shootPowerAi * (2/distanceFromBall * shootForceY);
+		float calculatedForceInZ = shootPowerAi * calculatedShootForceZ * shootForce;
 
 		// calculate spin
 		float spinX = gameBall.transform.position.x - transform.Find("playerCollider").transform.Find("spinPosition").transform.position.x;
