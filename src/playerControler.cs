@@ -162,20 +162,20 @@ public class playerControler : playerControllerAI
 
     private Color[] setColor(string newColor)
     {
-        Color[] tempColors = new Color[4];       
+        Color[] newColors = new Color[4];       
 
-        string[] temp = newColor.Split('_');
+        string[] allColors = newColor.Split('_');
 
         for (int i = 0; i < 4; i++)
         {
-            string[] temp2 = temp[i].Split('-');
-            tempColors[i].r = float.Parse(temp2[0]);
-            tempColors[i].g = float.Parse(temp2[1]);
-            tempColors[i].b = float.Parse(temp2[2]);
-            tempColors[i].a = 1.0f;
+            string[] singleColor = allColors[i].Split('-');
+            newColors[i].r = float.Parse(singleColor[0]);
+            newColors[i].g = float.Parse(singleColor[1]);
+            newColors[i].b = float.Parse(singleColor[2]);
+            newColors[i].a = 1.0f;
         }
 
-        return tempColors;
+        return newColors;
     }
 
     private void startAnimation()
@@ -283,9 +283,9 @@ public class playerControler : playerControllerAI
                 gameControler.defensePlayerIsSet = false;
                 gameControler.shotOnGoalIsAllowed++;
 
-                int tempDef = (gameBall.transform.Find("white").transform.position.y > gameBall.transform.Find("black").transform.position.y) ? 2 : 1;
-                gameControler.activePlayer = tempDef;
-                gameControler.defensePlayer = tempDef;
+                int playerWhoShouldBeActive = (gameBall.transform.Find("white").transform.position.y > gameBall.transform.Find("black").transform.position.y) ? 2 : 1;
+                gameControler.activePlayer = playerWhoShouldBeActive;
+                gameControler.defensePlayer = playerWhoShouldBeActive;
 
                 gameControler.messageString = "Foul";
                 gameControler.messageCounter = 10;
