@@ -191,14 +191,14 @@ public class playerShoot : MonoBehaviour {
 		goalkeeper.GetComponent<goalKeeperScript> ().startTimer = true;
 
 		// shoot value set
-		float shootPowerAi = powerValue;
+		float power = powerValue;
 		// A powerValue of 0 marks a human shot, which uses the power stored by getShootPower.
 		if (powerValue == 0)
-						shootPowerAi = shootPower;
+						power = shootPower;
 
-		if (shootPowerAi < 120) {
+		if (power < 120) {
 						shootWeakSound.Play ();
-				} else if (shootPowerAi >= 120 && shootPowerAi < 180) {
+				} else if (power >= 120 && power < 180) {
 						shootMediumSound.Play ();
 				} else {
 						shootHardSound.Play ();
@@ -215,9 +215,9 @@ public class playerShoot : MonoBehaviour {
 		                                                     new Vector2(gameBall.transform.position.x, gameBall.transform.position.z));
 		// Lift falls with distance: with shootForceY 8, a distance of 2 gives 8 × power. Angles
 		// above 300 are first turned negative, so 352 becomes -8.
-		float calculatedForceInX = shootPowerAi * calculatedShootForceX * shootForce;
-		float calculatedForceInY = shootPowerAi * (2/distanceFromBall * shootForceY);
-		float calculatedForceInZ = shootPowerAi * calculatedShootForceZ * shootForce;
+		float calculatedForceInX = power * calculatedShootForceX * shootForce;
+		float calculatedForceInY = power * (2/distanceFromBall * shootForceY);
+		float calculatedForceInZ = power * calculatedShootForceZ * shootForce;
 
 		// calculate spin
 		float spinX = gameBall.transform.position.x - transform.Find("playerCollider").transform.Find("spinPosition").transform.position.x;
@@ -225,9 +225,9 @@ public class playerShoot : MonoBehaviour {
 		gameBall.rigidbody.AddForce(calculatedForceInX, calculatedForceInY, calculatedForceInZ);
 		// Torque comes from the shot power and the player's turn angle. The ball's spin vector
 		// is the offset of spinPosition from the ball, times 4.
-		gameBall.rigidbody.AddTorque(shootPowerAi*calculatedShootForceZ/10, yRot*-2, shootPowerAi*calculatedShootForceX/-10);
+		gameBall.rigidbody.AddTorque(power*calculatedShootForceZ/10, yRot*-2, power*calculatedShootForceX/-10);
 		gameBall.transform.GetComponent<ballControler>().spinForce = new Vector3(spinX * 4, 0, spinZ * 4);
-		gameBall.transform.GetComponent<ballControler>().spinPower = shootPowerAi;
+		gameBall.transform.GetComponent<ballControler>().spinPower = power;
 
 		gameBall.transform.GetComponent<ballControler>().isFlying = true;
 		
